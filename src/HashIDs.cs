@@ -90,6 +90,8 @@ public class HashIDs : MonoBehaviour {
 	public	static string	TopScoreNameStr3="TopScorerName3";
 	public	static string	TopScoreNameStr4="TopScorerName4";
 	public	static string	TopScoreNameStr5="TopScorerName5";
+
+	public	const	int	Gun1Number=0, Gun2Number=1, Gun3Number=2, Gun4Number=3, SpecialGunNumber=4;
 	
 	void	Awake()
 	{

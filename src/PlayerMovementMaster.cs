@@ -59,17 +59,17 @@ public class PlayerMovementMaster : MonoBehaviour {
     public GameObject playerShield;
     private GameObject onePlayerShield;
 
-    public bool[] IsBoughtGuns = new bool[3] {true, false, false};
+    public bool[] IsBoughtGuns = new bool[5] {true, false, false, false, false};
     /// <summary>
     /// Magazine size per gun slot. A reload from a clip always refills to this count.
     /// </summary>
-    private int[] MaxBullets = new int[3] { 6, 10, 15 };
-    public int[] CurrentBullets = new int[3] { 6, 10, 15 };
-    public int[] Catridges = new int[3] { 10, 0, 0 };
+    private int[] MaxBullets = new int[5] { 6, 10, 15, 0, 0 };
+    public int[] CurrentBullets = new int[5] { 6, 10, 15, 0, 0 };
+    public int[] Catridges = new int[5] { 10, 0, 0, 0, 0 };
     /// <summary>
     /// Number of frames after a fire press on which a shot is released.
     /// </summary>
-    private int[] FireTimers = new int[3] { 1, 1, 2 };
+    private int[] FireTimers = new int[5] { 1, 1, 2, 0, 0 };
 
     private Vector3 NearbyEnemyPosition;
 

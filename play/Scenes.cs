@@ -1,0 +1,69 @@
+// The scene table: builds scene n (numbers from HashIDs) as the scripts expect it, the engine's part.
+// Objects the scripts find by tag carry those tags; prefab fields get templates carrying the game's own
+// script; empty art and sound fields get blank placeholders named after the field.
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	public static readonly int[] Numbers = { 0, 1 };
+
+	public static bool Build(int scene)
+	{
+		switch (scene)
+		{
+			case 0: Make("Intro", "Untagged", typeof(XmlIntroScript)); break;
+			case 1: Make("StartScreen", Tags.startscreen, typeof(StartScreenScript)); break;
+			default: return false;
+		}
+		FillPlaceholders();
+		return true;
+	}
+
+	// A scene object with the given tag and scripts.
+	static GameObject Make(string name, string tag, params Type[] scripts)
+	{
+		GameObject o = new GameObject(name) { tag = tag };
+		foreach (Type t in scripts) o.AddComponent(t);
+		return o;
+	}
+
+	// A prefab template (outside the scene) with the given scripts.
+	static GameObject Prefab(string name, params Type[] scripts)
+	{
+		GameObject o = Engine.Template(name);
+		foreach (Type t in scripts) o.AddComponent(t);
+		return o;
+	}
+
+	// Each public Texture2D, Texture, AudioClip or Font field left empty, and each empty slot of such an
+	// array, gets a blank asset named after the field (and slot).
+	static void FillPlaceholders()
+	{
+		foreach (Component c in Engine.Objects.Concat(Engine.templates).SelectMany(o => o.GetComponentsInChildren<MonoBehaviour>()))
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				Type asset = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+				if (asset != typeof(Texture2D) && asset != typeof(Texture) && asset != typeof(AudioClip) && asset != typeof(Font)) continue;
+				if (!f.FieldType.IsArray)
+				{
+					if ((UnityEngine.Object)f.GetValue(c) == null) f.SetValue(c, Blank(asset, f.Name));
+					continue;
+				}
+				Array slots = (Array)f.GetValue(c);
+				if (slots == null) continue;
+				for (int i = 0; i < slots.Length; i++)
+					if ((UnityEngine.Object)slots.GetValue(i) == null) slots.SetValue(Blank(asset, f.Name + i), i);
+			}
+	}
+
+	static UnityEngine.Object Blank(Type asset, string name)
+	{
+		UnityEngine.Object blank = (UnityEngine.Object)Activator.CreateInstance(asset);
+		blank.name = name;
+		return blank;
+	}
+}
