@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static class Scenes
 {
-	public static readonly int[] Numbers = { 0, 1 };
+	public static readonly int[] Numbers = Enumerable.Range(0, 19).ToArray();
 
 	public static bool Build(int scene)
 	{
@@ -17,10 +17,32 @@ public static class Scenes
 		{
 			case 0: Make("Intro", "Untagged", typeof(XmlIntroScript)); break;
 			case 1: Make("StartScreen", Tags.startscreen, typeof(StartScreenScript)); break;
-			default: return false;
+			case 9: Level(); break;
+			case 15: HeroLevel(); break;
+			default: if (!Screens(scene)) return false; break;
 		}
 		FillPlaceholders();
 		return true;
+	}
+
+	// The menu screens and small scenes: 2-8, 10-14, 16-18.
+	static bool Screens(int scene)
+	{
+		switch (scene)
+		{
+			default: return false;
+		}
+		return true;
+	}
+
+	// Scene 9, the level (the aiming game).
+	static void Level()
+	{
+	}
+
+	// Scene 15, the hero level (the walking game).
+	static void HeroLevel()
+	{
 	}
 
 	// A scene object with the given tag and scripts.
