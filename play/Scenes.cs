@@ -30,9 +30,38 @@ public static class Scenes
 	{
 		switch (scene)
 		{
+			case 2: Make("Credits", "Untagged", typeof(TitleScreenControlScript)); break;
+			case 3: Make("Settings", "Untagged", typeof(SettingsScript)); break;
+			case 4: Map(); break;
+			case 8: Make("Honours", "Untagged", typeof(HonorsScript)); break;
+			case 10: Make("Controls", "Untagged", typeof(ControlsObjectScript)); break;
+			case 11: Make("Title", "Untagged", typeof(TitleScreenControlScript)); break;
+			case 13: Make("GameMode", "Untagged", typeof(GameModeScript)); break;
+			case 14: Make("Awards", "Untagged", typeof(AwardsScript), typeof(AwardsMasterScript)); break;
 			default: return false;
 		}
 		return true;
+	}
+
+	// Scene 4, the map: the buttons, the area script with its controller's bunker points (native GUI
+	// units, clear of the buttons; only the first open at the start) and a pulsing marker on each point,
+	// under a camera looking straight down (31.18 px a unit at height 30).
+	static void Map()
+	{
+		Transform camera = Make("Main Camera", Tags.maincamera, typeof(Camera)).transform;
+		camera.position = new Vector3(0f, 30f, 0f);
+		camera.rotation = Quaternion.Euler(90f, 0f, 0f);
+		GameController4Map map = Make("GameController", Tags.gameController, typeof(GameController4Map)).GetComponent<GameController4Map>();
+		map.Level1NewBunkerVectors.AddRange(new[] { new Vector2(520f, 600f), new Vector2(960f, 420f), new Vector2(1300f, 560f) });
+		map.Level1NewBunkerSelectors.AddRange(new[] { true, false, false });
+		Make("MapObject", "Untagged", typeof(MapObjectControl));
+		Make("AreaObject", Tags.areamaster, typeof(AreaObjectScript));
+		foreach (Vector2 p in map.Level1NewBunkerVectors)
+		{
+			Transform marker = Make("BunkerSelector", "Untagged", typeof(BunkerSelectorScript)).transform;
+			marker.position = new Vector3((p.x - 960f) / 31.18f, 0f, (540f - p.y) / 31.18f);
+			marker.localScale = new Vector3(2f, 0.5f, 2f);
+		}
 	}
 
 	// Scene 9, the level (the aiming game).
