@@ -30,6 +30,22 @@ public static class Scenes
 	{
 		switch (scene)
 		{
+			case 5: Make("Chief", "Untagged", typeof(ChiefControlScript)); break;
+			case 6: Make("Shopping", Tags.shoppingmaster, typeof(ShoppingScript)); break;
+			case 7: Make("Loading", "Untagged", typeof(LoadingScreenScript)); break;
+			case 12: Make("TopScores", "Untagged", typeof(TopScoreControlScript)); break;
+			case 16: Make("Intro", "Untagged", typeof(TestControlScript)); break;
+			case 17:
+				Make("Ball", "Untagged", typeof(TestBallControlScript));
+				GameObject touchy = Make("Touchy", "Untagged", typeof(TouchyScript));
+				touchy.GetComponent<TouchyScript>().touchyObject = touchy;
+				break;
+			case 18:
+				GameObject effectCamera = Make("Camera", Tags.maincamera, typeof(Camera), typeof(SepiaToneEffect), typeof(TwirlEffect), typeof(VortexEffect));
+				effectCamera.GetComponent<SepiaToneEffect>().shader = new Shader { name = "Sepiatone" };
+				effectCamera.GetComponent<TwirlEffect>().shader = new Shader { name = "Twirl" };
+				effectCamera.GetComponent<VortexEffect>().shader = new Shader { name = "Vortex" };
+				break;
 			default: return false;
 		}
 		return true;

@@ -92,7 +92,7 @@ public class TestControlScript : MonoBehaviour {
 			}
 	
 			if(frame >= 22)
-				IsFullCycleStarted = false;
+				IsFullCycleStarted = true;
 		}
 	}
 }
