@@ -52,7 +52,7 @@ public static class Host
 				else { TouchScreenKeyboard.current.Close(string.Join(" ", words.Skip(1))); Engine.Frame(); }
 				break;
 			case "frames": Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
-			case "scene": Engine.LoadScene(int.Parse(words[1])); break;
+			case "scene": Engine.LoadScene(int.Parse(words[1])); Engine.Frame(); break;
 			case "prefs": foreach (string l in PlayerPrefs.Lines()) Console.WriteLine(l.Substring(l.IndexOf('\t') + 1)); return true;
 			case "objects":
 				foreach (GameObject o in Engine.Objects)
@@ -73,7 +73,8 @@ public static class Host
 		foreach (string s in Engine.sounds) Console.WriteLine("sound: " + s);
 		foreach (int n in Engine.loads) Console.WriteLine("scene loaded: " + n);
 		foreach (string l in Engine.log) Console.WriteLine("log: " + l);
-		Engine.sounds.Clear(); Engine.loads.Clear(); Engine.log.Clear();
+		foreach (var image in Graphics.blits.GroupBy(b => b)) Console.WriteLine("image: " + image.Key + " (" + image.Count() + " frames)");
+		Engine.sounds.Clear(); Engine.loads.Clear(); Engine.log.Clear(); Graphics.blits.Clear();
 		Console.WriteLine("scene " + Application.loadedLevel + ", time " + Time.time.ToString("0.00") + (Time.timeScale == 0 ? " (paused)" : "") + ", screen:");
 		foreach (GUIRecord r in Engine.drawn) Console.WriteLine("  " + r);
 	}
