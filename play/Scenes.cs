@@ -40,9 +40,108 @@ public static class Scenes
 	{
 	}
 
-	// Scene 15, the hero level (the walking game).
+	// Scene 15, the hero level (the walking game). The hero starts at the origin facing +z; props stand
+	// around it, the cage at the level files' cage place, the locker at their prop place.
 	static void HeroLevel()
 	{
+		GameObject controller = Make("GameController", Tags.gameController, typeof(GameControllerMaster), typeof(HashIDs),
+			typeof(VillianBossScriptMaster), typeof(VillianBossScriptMasterSpl), typeof(ExtBomb1Master));
+		// The zombies (tag AnimMaleZombie) and their spawners.
+		GameObject spawner = Prefab("ZombieSpawner", typeof(SVillianControlScript), typeof(MeshRenderer));
+		GameObject zombie = Prefab("Zombie", typeof(VilControllerScript), typeof(Animator));
+		zombie.tag = Tags.animmalezombie;
+		VilControllerScript zombieScript = zombie.GetComponent<VilControllerScript>();
+		zombieScript.staticVillian = spawner;
+		zombieScript.villianHurtExplosion = Prefab("HurtBlood", typeof(MiniBloodScript));
+		zombieScript.villianDieExplosion = Prefab("DieBlood", typeof(MajorBloodScript));
+		zombieScript.bloodSplatter = Prefab("BloodSpot", typeof(BloodSpotScript));
+		spawner.GetComponent<SVillianControlScript>().animVillian = zombie;
+		controller.GetComponent<VillianBossScriptMaster>().staticVillian = spawner;
+
+		// The special enemies and the boss: spawners that turn into enemies near the hero.
+		GameObject splSpawner = Prefab("SpecialSpawner", typeof(SControlScriptSpl));
+		GameObject bomb = Prefab("Bomb", typeof(BombControlObject));
+		bomb.GetComponent<BombControlObject>().bussFire = Prefab("BombFire", typeof(BombFireScript));
+		GameObject spl = Prefab("SpecialEnemy", typeof(VilControlScriptSpl), typeof(Animator));
+		spl.tag = Tags.villian;
+		VilControlScriptSpl splScript = spl.GetComponent<VilControlScriptSpl>();
+		splScript.oneVilBullet = Prefab("VillianBullet", typeof(VillBulletMovement));
+		splScript.oneVilBullet.GetComponent<VillBulletMovement>().HeroBloodExplosion = Prefab("HeroBlood", typeof(HeroBloodScript));
+		splScript.throwBomb = bomb;
+		splScript.staticVillian = splSpawner;
+		splScript.villianHurtExplosion = zombieScript.villianHurtExplosion;
+		splScript.villianDieExplosion = zombieScript.villianDieExplosion;
+		splScript.bloodSplatter = zombieScript.bloodSplatter;
+		splSpawner.GetComponent<SControlScriptSpl>().animVillian = spl;
+
+		GameObject bossSpawner = Prefab("BossSpawner", typeof(SVillianControlScriptBoss));
+		GameObject boss = Prefab("Boss", typeof(VillControlScriptBoss), typeof(Animator));
+		boss.tag = Tags.villian;
+		VillControlScriptBoss bossScript = boss.GetComponent<VillControlScriptBoss>();
+		bossScript.oneVilBullet = splScript.oneVilBullet;
+		bossScript.staticVillian = bossSpawner;
+		bossScript.villianHurtExplosion = splScript.villianHurtExplosion;
+		bossScript.villianDieExplosion = splScript.villianDieExplosion;
+		bossScript.bloodSplatter = splScript.bloodSplatter;
+		bossScript.dropObject = Prefab("Drop", typeof(VilDropControlScript));
+		bossScript.dropObject.GetComponent<VilDropControlScript>().keyObject = Prefab("Key", typeof(KeyCheckScript));
+		bossSpawner.GetComponent<SVillianControlScriptBoss>().animFatVillian = boss;
+		controller.GetComponent<VillianBossScriptMasterSpl>().staticVillian = splSpawner;
+		controller.GetComponent<VillianBossScriptMasterSpl>().staticFatVillian = bossSpawner;
+
+		GameObject extBomb = Prefab("ExtBomb1", typeof(ExtBomb1Script));
+		extBomb.tag = Tags.extbomb1;
+		controller.GetComponent<ExtBomb1Master>().extBomb1Sample = extBomb;
+
+		// The hero, its gun's muzzle (a child at chest height, a step ahead) and its light.
+		GameObject player = Make("Player", Tags.player, typeof(PlayerMovementMaster), typeof(Animator));
+		GameObject muzzle = Make("ShotSpawn", "Untagged");
+		muzzle.transform.position = new Vector3(0, 3, 1);
+		muzzle.transform.parent = player.transform;
+		PlayerMovementMaster hero = player.GetComponent<PlayerMovementMaster>();
+		hero.shotSpawnTrans = muzzle.transform;
+		hero.oneBullet = Prefab("Bullet", typeof(BulletMovement));
+		hero.oneBullet.GetComponent<BulletMovement>().headShotty = Prefab("HeadShot", typeof(HeadyShotDisplay));
+		hero.gunFireExplosioion = Prefab("GunShine", typeof(GunShineScript));
+		Make("HeroLight", "Untagged", typeof(HeroLightScirpt)).transform.position = new Vector3(0, 8, 0);
+		Make("MainCamera", Tags.maincamera, typeof(Camera), typeof(CameraControlLevel2)).transform.position = new Vector3(0, 48, 0);
+
+		Make("XMLBossy", Tags.xmlbossy, typeof(XmlBossScript));
+		Make("BonusBoss", Tags.bonusboss, typeof(BonusControlObject));
+		Make("TimerHero", Tags.timerhero, typeof(TimerObjectScript));
+		Make("ScoreDetective", Tags.scoredetective, typeof(HighScoreDetectScript));
+		Make("Civilian", Tags.animcivilian, typeof(CivilianScript), typeof(Animator)).transform.position = new Vector3(-10, 0, 10);
+
+		// Props.
+		Make("Key", "Untagged", typeof(KeyCheckScript)).transform.position = new Vector3(12, 0, 4);
+		GameObject cage = Make("Cage", "Untagged", typeof(CageControlScript));
+		cage.transform.position = new Vector3(35, 0, 10);
+		cage.GetComponent<CageControlScript>().KeyWarningObject = Prefab("KeyWarning", typeof(KeyNotThereWarningScript));
+		Make("Locker", "Untagged", typeof(LockerControlScript)).transform.position = new Vector3(-35, 0, -10);
+		GameObject missile = Make("Missile", "Untagged", typeof(MissileControlScript));
+		missile.transform.position = new Vector3(-35, 0, 20);
+		missile.GetComponent<MissileControlScript>().missionFire = Prefab("MissileFire");
+		Make("HeldMissile", "Untagged", typeof(MissileHoldingScript)).transform.position = new Vector3(-20, 0, 35);
+		GameObject bus = Make("SchoolBus", "Untagged", typeof(BusSchoolScript));
+		bus.transform.position = new Vector3(20, 0, -35);
+		bus.GetComponent<BusSchoolScript>().bussFire = Prefab("BusFire");
+		Make("ShieldBus", "Untagged", typeof(BusShieldingScript)).transform.position = new Vector3(40, 0, -20);
+		Make("Truck", "Untagged", typeof(MilitaryTruckScript)).transform.position = new Vector3(-40, 0, -40);
+		GameObject tourists = Make("Tourists", "Untagged", typeof(TouristsGroupScript));
+		tourists.transform.position = new Vector3(0, 0, 40);
+		tourists.GetComponent<TouristsGroupScript>().ThankYouObject = Prefab("ThankYou", typeof(PopupEnterScript));
+		GameObject heli = Make("Helicopter", Tags.helimain, typeof(HeliControlScript));
+		heli.transform.position = new Vector3(50, 30, 50);
+		HeliControlScript heliScript = heli.GetComponent<HeliControlScript>();
+		heliScript.originPosition = heli.transform.position;
+		heliScript.targetPosition = new Vector3(30, 10, 30);
+		heliScript.heliMainProp = Prefab("HeliMainProp", typeof(MainPropellerScript));
+		Make("HealthOrb", "Untagged", typeof(HealthOrbScript)).transform.position = new Vector3(-5, 0, -5);
+		GameObject balloon = Make("BloodBaloon", Tags.bloodbaloon, typeof(BloodBaloonScript));
+		balloon.transform.position = new Vector3(-20, 3, -20);
+		GameObject pool = Prefab("BloodPool", typeof(BloodPoolScript));
+		pool.GetComponent<BloodPoolScript>().explosionAtBase = Prefab("PoolFire", typeof(Bloody1Script));
+		balloon.GetComponent<BloodBaloonScript>().minBloodPool = pool;
 	}
 
 	// A scene object with the given tag and scripts.

@@ -123,8 +123,24 @@ namespace UnityEngine
 
 	public class Transform : Component
 	{
-		public Vector3 position;
-		public Quaternion rotation = Quaternion.identity;
+		Vector3 pos;
+		Quaternion rot = Quaternion.identity;
+		// Children keep their place relative to the parent: they move and turn with it.
+		public Vector3 position
+		{
+			get { return pos; }
+			set { Vector3 move = value - pos; pos = value; foreach (Transform child in children) child.position += move; }
+		}
+		public Quaternion rotation
+		{
+			get { return rot; }
+			set
+			{
+				Quaternion turn = value * new Quaternion(-rot.x, -rot.y, -rot.z, rot.w);
+				rot = value;
+				foreach (Transform child in children) { child.position = pos + turn * (child.position - pos); child.rotation = turn * child.rotation; }
+			}
+		}
 		public Vector3 localScale = new Vector3(1, 1, 1);
 		internal List<Transform> children = new List<Transform>();
 		Transform parentTransform;
