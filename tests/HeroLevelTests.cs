@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,13 +9,34 @@ public class HeroLevelTests
 	// Move pad centre and fire button centre, in screen pixels.
 	public const float PadX = 400, PadY = 800, FireX = 1775, FireY = 775;
 
-	// A new save (level 1), a fixed random draw, then scene 15 and its first frames.
-	public static PlayerMovementMaster Start(int seed = 1)
+	public const float GunX = 1375, GunY = 775;
+
+	// A new save (level 1) with the given changes, a fixed random draw, then scene 15 and its first frames.
+	public static PlayerMovementMaster Start(Action save = null, int seed = 1)
 	{
-		Random.InitState(seed);
-		Game.NewAt(15);
+		UnityEngine.Random.InitState(seed);
+		Host.Start(0);
+		Host.Frames(1);
+		save?.Invoke();
+		Engine.LoadScene(15);
 		Host.Frames(2);
 		return Host.Find<PlayerMovementMaster>();
+	}
+
+	public static int Count<T>() where T : class
+	{
+		return Engine.Objects.Count(o => o.GetComponent<T>() != null);
+	}
+
+	// A copy of a prefab the scene's scripts hold, placed in the scene.
+	public static GameObject Place(GameObject prefab, float x, float z)
+	{
+		return (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, 0, z), Quaternion.identity);
+	}
+
+	public static GameObject ZombiePrefab()
+	{
+		return Host.Find<VillianBossScriptMaster>().staticVillian.GetComponent<SVillianControlScript>().animVillian;
 	}
 
 	[Fact]
@@ -30,6 +53,29 @@ public class HeroLevelTests
 		Vector3 camera = Host.Find<CameraControlLevel2>().transform.position;
 		Assert.Equal(stop.x, camera.x, 3);
 		Assert.Equal(stop.z, camera.z, 3);
+		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+	}
+
+	[Fact]
+	public void FireButtonShootsStraightAheadKillsAZombieAndReloads()
+	{
+		PlayerMovementMaster hero = Start();
+		VilControllerScript zombie = Place(ZombiePrefab(), 0, 8).GetComponent<VilControllerScript>();
+		Host.Click(FireX, FireY);
+		Host.Frames(1);
+		Assert.Equal(new Vector3(0, 3, 1), Host.Find<BulletMovement>().transform.position);
+		Host.Frames(40);
+		Host.Click(FireX, FireY);
+		Host.Frames(40);
+		Assert.Equal(VilControllerScript.vilState.Die, zombie.currentState);
+		Host.Frames(101);
+		Assert.True(zombie == null);
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		Assert.Equal(1, controller.NoOfStaticVilliansKilled);
+		Assert.Equal(100, controller.Score);
+		for (int i = 0; i < 4; i++) { Host.Click(FireX, FireY); Host.Frames(31); }
+		Assert.NotNull(Game.Drawn("\"6/6\""));
+		Assert.NotNull(Game.Drawn("\"18\""));
 		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
 	}
 }

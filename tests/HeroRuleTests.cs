@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static HeroLevelTests;
@@ -49,5 +50,55 @@ public class HeroRuleTests
 		Assert.InRange(hero.transform.position.z, 7.5f, 8.74f);
 		Assert.Equal(-10f, hero.transform.position.x, 3);
 		Assert.False(hero.GetComponent<Animator>().GetBool(Animator.StringToHash("IsWalking")));
+	}
+
+	// The best bought gun with clips is chosen. A press fires 1 (gun 1, 2) or 2 (gun 3) bullets, then
+	// the button is locked for 30 (gun 1) or 20 frames: a press on the last locked frame is lost.
+	[Theory]
+	[InlineData(0, 1, 30)]
+	[InlineData(1, 1, 20)]
+	[InlineData(2, 2, 20)]
+	public void BurstAndLockoutPerGun(int gun, int shots, int lockout)
+	{
+		Start(() => BuyGun(gun, 5, 0));
+		Host.Click(FireX, FireY);
+		Host.Frames(lockout - 1);
+		Host.Click(FireX, FireY);
+		Host.Frames(5);
+		Assert.Equal(shots, Count<BulletMovement>());
+		Assert.All(Engine.Objects.Select(o => o.GetComponent<BulletMovement>()).Where(b => b != null), b => Assert.Equal(gun, b.GunType));
+		Host.Click(FireX, FireY);
+		Host.Frames(5);
+		Assert.Equal(2 * shots, Count<BulletMovement>());
+	}
+
+	static void BuyGun(int gun, int clips, int rounds)
+	{
+		if (gun == 0) return;
+		PlayerPrefs.SetString(gun == 1 ? HashIDs.IsGun2BoughtStr : HashIDs.IsGun3BoughtStr, "True");
+		PlayerPrefs.SetInt(gun == 1 ? HashIDs.Gun2ClipsStr : HashIDs.Gun3ClipsStr, clips);
+		PlayerPrefs.SetInt(gun == 1 ? HashIDs.Gun2LeftBulletsStr : HashIDs.Gun3LeftBulletsStr, rounds);
+	}
+
+	// The gun button goes to the next usable gun (bought, with a clip or rounds left) after the current
+	// one, round to gun 1; gun 2 with rounds but no clip is passed over by the first choice only.
+	[Theory]
+	[InlineData(false, 0, 0, false, 0, 0)]
+	[InlineData(true, 5, 0, false, 1, 0)]
+	[InlineData(true, 5, 0, true, 2, 0)]
+	[InlineData(true, 0, 0, false, 0, 0)]
+	[InlineData(true, 0, 4, false, 0, 1)]
+	public void GunButtonGivesTheNextUsableGun(bool gun2, int clips2, int rounds2, bool gun3, int first, int next)
+	{
+		Start(() => { if (gun2) BuyGun(1, clips2, rounds2); if (gun3) BuyGun(2, 5, 0); });
+		Assert.Equal(first.ToString(), GunShown());
+		Host.Click(GunX, GunY);
+		Host.Frames(1);
+		Assert.Equal(next.ToString(), GunShown());
+	}
+
+	static string GunShown()
+	{
+		return Engine.drawn.Single(r => r.rect.x == 0 && r.rect.y == 460).content.Trim('"');
 	}
 }
