@@ -34,6 +34,17 @@ public class HeroLevelTests
 		return (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, 0, z), Quaternion.identity);
 	}
 
+	// Removes the special enemies and their spawners, then places one spawner at the given point (its pivot).
+	public static SControlScriptSpl OneSpawner(float x, float z)
+	{
+		foreach (GameObject o in Engine.Objects.Where(o => o.GetComponent<SControlScriptSpl>() != null || o.GetComponent<VilControlScriptSpl>() != null))
+			UnityEngine.Object.Destroy(o);
+		Host.Frames(1);
+		SControlScriptSpl spawner = Place(Host.Find<VillianBossScriptMasterSpl>().staticVillian, x, z).GetComponent<SControlScriptSpl>();
+		spawner.pivotKeyPoint = spawner.transform.position;
+		return spawner;
+	}
+
 	public static GameObject ZombiePrefab()
 	{
 		return Host.Find<VillianBossScriptMaster>().staticVillian.GetComponent<SVillianControlScript>().animVillian;
@@ -76,6 +87,31 @@ public class HeroLevelTests
 		for (int i = 0; i < 4; i++) { Host.Click(FireX, FireY); Host.Frames(31); }
 		Assert.NotNull(Game.Drawn("\"6/6\""));
 		Assert.NotNull(Game.Drawn("\"18\""));
+		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+	}
+
+	[Fact]
+	public void SpecialEnemiesThrowABombAndShootAsTheHeroNears()
+	{
+		PlayerMovementMaster hero = Start();
+		Assert.Equal(10, Count<SControlScriptSpl>() + Count<VilControlScriptSpl>());
+		OneSpawner(0, 36);
+		Host.Frames(1);
+		Assert.Equal(1, Count<VilControlScriptSpl>());
+		VilControlScriptSpl enemy = Host.Find<VilControlScriptSpl>();
+		Assert.Equal(0, Count<BombControlObject>());
+		for (int i = 0; i < 10 && Vector3.Distance(hero.transform.position, enemy.transform.position) >= 25; i++)
+		{
+			Host.Click(PadX, PadY - 200);
+			Host.Frames(30);
+		}
+		Host.Frames(60);
+		Assert.Contains(Engine.sounds, s => s.StartsWith("bombThrowSound"));
+		Assert.Equal(VilControlScriptSpl.vilState.Attack, enemy.currentState);
+		Assert.Equal(1, Count<VillBulletMovement>());
+		Host.Frames(300);
+		Assert.Equal(1, Count<HeroBloodScript>());
+		Assert.True(Host.Find<GameControllerMaster>().Health <= 90);
 		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
 	}
 }

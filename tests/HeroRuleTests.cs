@@ -101,4 +101,47 @@ public class HeroRuleTests
 	{
 		return Engine.drawn.Single(r => r.rect.x == 0 && r.rect.y == 460).content.Trim('"');
 	}
+
+	// A special enemy's first look at the hero: under 33 it throws, under 30 it walks instead (the last
+	// match wins), under 26 it attacks; at 38 it turns back into a spawner and drops a bomb within 30.
+	[Theory]
+	[InlineData(34, VilControlScriptSpl.vilState.Idle)]
+	[InlineData(32, VilControlScriptSpl.vilState.Throw)]
+	[InlineData(29, VilControlScriptSpl.vilState.Walk)]
+	[InlineData(25, VilControlScriptSpl.vilState.Attack)]
+	public void SpecialEnemyDistanceThresholds(float distance, VilControlScriptSpl.vilState state)
+	{
+		Start();
+		GameObject enemy = Place(OneSpawner(0, 60).animVillian, 0, distance);
+		Host.Frames(2);
+		Assert.Equal(state, enemy.GetComponent<VilControlScriptSpl>().currentState);
+		Assert.Equal(state == VilControlScriptSpl.vilState.Throw ? 1 : 0, Count<BombControlObject>());
+	}
+
+	[Fact]
+	public void SpecialEnemyAt38BecomesASpawnerAndDropsABomb()
+	{
+		Start();
+		GameObject enemy = Place(OneSpawner(0, 60).animVillian, 0, 38);
+		Host.Frames(1);
+		Assert.True(enemy == null);
+		Assert.Equal(2, Count<SControlScriptSpl>());
+		BombControlObject bomb = Host.Find<BombControlObject>();
+		Assert.InRange(Vector3.Distance(bomb.targetPosition, new Vector3(0, 0, 38)), 0f, 30f);
+	}
+
+	// ReduceHealth to 0 kills: 202 frames later the kill counts, 100 is scored and the enemy goes.
+	[Fact]
+	public void SpecialEnemyReduceHealthKills()
+	{
+		Start();
+		VilControlScriptSpl enemy = Place(OneSpawner(0, 60).animVillian, 0, 34).GetComponent<VilControlScriptSpl>();
+		enemy.ReduceHealth(100);
+		Host.Frames(201);
+		Assert.Equal(VilControlScriptSpl.vilState.Die, enemy.currentState);
+		Host.Frames(1);
+		Assert.True(enemy == null);
+		Assert.Equal(1, Host.Find<GameControllerMaster>().NoOfStaticVilliansKilled);
+		Assert.Equal(100, Host.Find<GameControllerMaster>().Score);
+	}
 }
