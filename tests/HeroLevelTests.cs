@@ -114,4 +114,23 @@ public class HeroLevelTests
 		Assert.True(Host.Find<GameControllerMaster>().Health <= 90);
 		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
 	}
+
+	[Fact]
+	public void ThrownBombFliesToTheHeroBurstsAndItsFireHurtsOnce()
+	{
+		Start();
+		OneSpawner(0, 32);
+		Host.Frames(3);
+		BombControlObject bomb = Host.Find<BombControlObject>();
+		Assert.Equal(Vector3.zero, bomb.targetPosition);
+		Host.Frames(30);
+		Assert.InRange(bomb.transform.position.z, 1f, 31f);
+		Host.Frames(60);
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		Assert.Equal(75, controller.Health);
+		Assert.Equal(1, Count<BombFireScript>());
+		Host.Frames(250);
+		Assert.Equal(0, Count<BombControlObject>() + Count<BombFireScript>());
+		Assert.Equal(75, controller.Health);
+	}
 }

@@ -144,4 +144,28 @@ public class HeroRuleTests
 		Assert.Equal(1, Host.Find<GameControllerMaster>().NoOfStaticVilliansKilled);
 		Assert.Equal(100, Host.Find<GameControllerMaster>().Score);
 	}
+
+	// A bomb bursting at its target scatters zombies under 10 and kills civilians under 5; its fire
+	// hurts the hero once, 25 under 4 and 10 under 7.
+	[Theory]
+	[InlineData(3, 75, true, true)]
+	[InlineData(4.5f, 90, true, true)]
+	[InlineData(6, 90, true, false)]
+	[InlineData(8, 100, true, false)]
+	[InlineData(11, 100, false, false)]
+	public void BombRanges(float d, int health, bool scattered, bool civilianKilled)
+	{
+		PlayerMovementMaster hero = Start();
+		GameObject bombPrefab = OneSpawner(0, 60).animVillian.GetComponent<VilControlScriptSpl>().throwBomb;
+		Vector3 burst = new Vector3(20, 0, -20);
+		hero.transform.position = burst + new Vector3(d, 0, 0);
+		VilControllerScript zombie = Place(ZombiePrefab(), burst.x - d, burst.z).GetComponent<VilControllerScript>();
+		CivilianScript civilian = Host.Find<CivilianScript>();
+		civilian.transform.position = burst + new Vector3(0, 0, d);
+		Place(bombPrefab, burst.x, burst.z).GetComponent<BombControlObject>().targetPosition = burst;
+		Host.Frames(30);
+		Assert.Equal(health, Host.Find<GameControllerMaster>().Health);
+		Assert.Equal(scattered, zombie.currentState == VilControllerScript.vilState.DisperseStart);
+		Assert.Equal(civilianKilled, civilian.currentState == CivilianScript.CivState.Die);
+	}
 }
