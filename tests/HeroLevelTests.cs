@@ -133,4 +133,28 @@ public class HeroLevelTests
 		Assert.Equal(0, Count<BombControlObject>() + Count<BombFireScript>());
 		Assert.Equal(75, controller.Health);
 	}
+
+	[Fact]
+	public void BossComesAfterAllEnemiesShootsAndDropsTheKey()
+	{
+		Start();
+		OneSpawner(0, 60);
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		controller.NoOfStaticVilliansKilled = controller.TotalNumberOfVillians;
+		Host.Frames(1);
+		SVillianControlScriptBoss spawner = Host.Find<SVillianControlScriptBoss>();
+		spawner.transform.position = spawner.pivotKeyPoint = new Vector3(0, 0, 15);
+		Host.Frames(2);
+		VillControlScriptBoss boss = Host.Find<VillControlScriptBoss>();
+		Host.Frames(130);
+		Assert.Equal(VillControlScriptBoss.vilBossState.Attack, boss.currentState);
+		Assert.Single(Engine.sounds.FindAll(s => s.StartsWith("vilThrowAudio")));
+		boss.ReduceHealth(100);
+		Host.Frames(1);
+		Assert.Equal(2, Count<KeyCheckScript>());
+		Host.Frames(201);
+		Assert.True(boss == null);
+		Assert.Equal(1, controller.NOOfStaticMainVilliansKilled);
+		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+	}
 }

@@ -168,4 +168,31 @@ public class HeroRuleTests
 		Assert.Equal(scattered, zombie.currentState == VilControllerScript.vilState.DisperseStart);
 		Assert.Equal(civilianKilled, civilian.currentState == CivilianScript.CivState.Die);
 	}
+
+	// The boss's drop by loaded scene: file at 9, missile remote at 10, explosive remote at 12, virus
+	// at 13, the key everywhere else.
+	[Theory]
+	[InlineData(8, "key")]
+	[InlineData(9, "file")]
+	[InlineData(10, "missileRemote")]
+	[InlineData(11, "key")]
+	[InlineData(12, "explosiveRemote")]
+	[InlineData(13, "virus")]
+	[InlineData(15, "key")]
+	[InlineData(20, "key")]
+	public void DropItemByScene(int scene, string item)
+	{
+		Start();
+		string[] items = { "key", "file", "missileRemote", "explosiveRemote", "virus" };
+		GameObject drop = Engine.Template("Drop");
+		VilDropControlScript script = drop.AddComponent<VilDropControlScript>();
+		script.keyObject = Engine.Template(items[0]);
+		script.fileObject = Engine.Template(items[1]);
+		script.missileRemoteObject = Engine.Template(items[2]);
+		script.ExplosiveRemoteObject = Engine.Template(items[3]);
+		script.VirusObject = Engine.Template(items[4]);
+		Application.loadedLevel = scene;
+		Place(drop, 5, 5);
+		Assert.Equal(new[] { item + "(Clone)" }, Engine.Objects.Select(o => o.name).Where(n => items.Any(i => n == i + "(Clone)")));
+	}
 }
