@@ -45,6 +45,24 @@ public class HeroLevelTests
 		return spawner;
 	}
 
+	// Pad presses (200 from the centre, toward the point) until the hero is within the given distance.
+	public static void WalkTo(PlayerMovementMaster hero, float x, float z, float within)
+	{
+		for (int i = 0; i < 30; i++)
+		{
+			Vector3 way = new Vector3(x, 0, z) - hero.transform.position;
+			if (way.magnitude <= within) return;
+			way = way.normalized * 200;
+			Host.Click(PadX + way.x, PadY - way.z);
+			Host.Frames(40);
+		}
+	}
+
+	public static GameObject Named(string name)
+	{
+		return Engine.Objects.FirstOrDefault(o => o.name == name);
+	}
+
 	public static GameObject ZombiePrefab()
 	{
 		return Host.Find<VillianBossScriptMaster>().staticVillian.GetComponent<SVillianControlScript>().animVillian;
@@ -156,5 +174,24 @@ public class HeroLevelTests
 		Assert.True(boss == null);
 		Assert.Equal(1, controller.NOOfStaticMainVilliansKilled);
 		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+	}
+
+	[Fact]
+	public void WalkingToTheKeyThenTheCageRemovesTheCage()
+	{
+		PlayerMovementMaster hero = Start();
+		OneSpawner(-60, 60);
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		Vector3 key = Named("Key").transform.position, cage = Named("Cage").transform.position;
+		WalkTo(hero, key.x, key.z, 1.5f);
+		Assert.True(controller.IsKeyCollected);
+		Assert.Null(Named("Key"));
+		Assert.NotNull(Named("Cage"));
+		WalkTo(hero, cage.x, cage.z, 9);
+		Host.Frames(1);
+		Assert.True(controller.IsCageRemovedByKey);
+		Assert.Null(Named("Cage"));
+		Assert.Contains(Engine.sounds, s => s.StartsWith("cageVanishSound"));
+		Assert.Equal(0, Count<KeyNotThereWarningScript>());
 	}
 }

@@ -195,4 +195,87 @@ public class HeroRuleTests
 		Place(drop, 5, 5);
 		Assert.Equal(new[] { item + "(Clone)" }, Engine.Objects.Select(o => o.name).Where(n => items.Any(i => n == i + "(Clone)")));
 	}
+
+	// Each prop's reach (distances up to it count): the key is taken within 2; the locker (5), missiles
+	// (8), buses (4 and 12) and tourists (10, thank-you pop-up) react only once the key is collected;
+	// the truck (4) needs no key.
+	[Theory]
+	[InlineData("Key", 2, false, true, true)]
+	[InlineData("Key", 2, false, false, false)]
+	[InlineData("Locker", 5, true, true, true)]
+	[InlineData("Locker", 5, true, false, false)]
+	[InlineData("Locker", 5, false, true, false)]
+	[InlineData("Missile", 8, true, true, true)]
+	[InlineData("Missile", 8, true, false, false)]
+	[InlineData("HeldMissile", 8, true, true, true)]
+	[InlineData("HeldMissile", 8, false, true, false)]
+	[InlineData("SchoolBus", 4, true, true, true)]
+	[InlineData("SchoolBus", 4, true, false, false)]
+	[InlineData("ShieldBus", 12, true, true, true)]
+	[InlineData("ShieldBus", 12, true, false, false)]
+	[InlineData("Tourists", 10, true, true, true)]
+	[InlineData("Tourists", 10, false, true, false)]
+	[InlineData("Truck", 4, false, true, true)]
+	[InlineData("Truck", 4, false, false, false)]
+	public void PropReach(string prop, float reach, bool key, bool inside, bool reacts)
+	{
+		PlayerMovementMaster hero = Start();
+		OneSpawner(-60, 60);
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		controller.IsKeyCollected = key;
+		hero.transform.position = Named(prop).transform.position + new Vector3(inside ? reach - 0.1f : reach + 0.1f, 0, 0);
+		Host.Frames(2);
+		bool reacted = prop == "Key" ? controller.IsKeyCollected : prop == "Tourists" ? Count<PopupEnterScript>() == 1 : controller.IsPropWasFound;
+		Assert.Equal(reacts, reacted);
+	}
+
+	// Without the key the cage puts up one pulsing warning within 10; the warning goes at 15.
+	[Fact]
+	public void CageWarnsWithoutTheKey()
+	{
+		PlayerMovementMaster hero = Start();
+		OneSpawner(-60, 60);
+		Vector3 cage = Named("Cage").transform.position;
+		hero.transform.position = cage + new Vector3(10, 0, 0);
+		Host.Frames(2);
+		KeyNotThereWarningScript warning = Host.Find<KeyNotThereWarningScript>();
+		Host.Frames(20);
+		Assert.Equal(1, Count<KeyNotThereWarningScript>());
+		Assert.InRange(warning.transform.localScale.x, 0.3f, 0.32f);
+		Host.Frames(30);
+		Assert.InRange(warning.transform.localScale.x, 0.1f, 0.2f);
+		hero.transform.position = cage + new Vector3(14.9f, 0, 0);
+		Host.Frames(1);
+		Assert.True(warning != null);
+		hero.transform.position = cage + new Vector3(15, 0, 0);
+		Host.Frames(1);
+		Assert.True(warning == null);
+		Assert.NotNull(Named("Cage"));
+	}
+
+	// At time expiry the missile flies off with its fire and goes after 201 frames; the school bus
+	// burns and goes after 121, the shielding bus after 21.
+	[Fact]
+	public void TimeExpiryLaunchesTheMissileAndBurnsTheBus()
+	{
+		Start();
+		OneSpawner(-60, 60);
+		GameObject missile = Named("Missile"), bus = Named("SchoolBus"), shield = Named("ShieldBus");
+		Host.Find<GameControllerMaster>().IsTimeLimitExpired = true;
+		Host.Frames(20);
+		Assert.True(shield != null);
+		Host.Frames(1);
+		Assert.True(shield == null);
+		Assert.InRange(Vector3.Distance(bus.transform.position + new Vector3(0, 8, 0), Named("BusFire(Clone)").transform.position), 0f, 0.1f);
+		Host.Frames(100);
+		Assert.True(bus == null);
+		Assert.Null(Named("BusFire(Clone)"));
+		Assert.True(missile.transform.position.y > 5);
+		Assert.Equal(missile.transform.position, Named("MissileFire(Clone)").transform.position);
+		Host.Frames(79);
+		Assert.True(missile != null);
+		Host.Frames(1);
+		Assert.True(missile == null);
+		Assert.Null(Named("MissileFire(Clone)"));
+	}
 }
