@@ -194,4 +194,27 @@ public class HeroLevelTests
 		Assert.Contains(Engine.sounds, s => s.StartsWith("cageVanishSound"));
 		Assert.Equal(0, Count<KeyNotThereWarningScript>());
 	}
+
+	[Fact]
+	public void OutsideBombComesAndGoesWhenBlastedABlastedBalloonLeavesABurningPool()
+	{
+		Start();
+		OneSpawner(-60, 60);
+		Host.Frames(697);
+		Assert.Equal(0, Count<ExtBomb1Script>());
+		Host.Frames(1);
+		ExtBomb1Script bomb = Host.Find<ExtBomb1Script>();
+		Assert.Equal(1f, bomb.transform.position.y);
+		Assert.InRange(Vector3.Distance(bomb.transform.position, new Vector3(0, 1, 0)), 0f, 30f);
+		bomb.IsExtBombBlasted = true;
+		Host.Frames(1);
+		Assert.True(bomb == null);
+		BloodBaloonScript balloon = Host.Find<BloodBaloonScript>();
+		VilControllerScript zombie = Place(ZombiePrefab(), balloon.transform.position.x, balloon.transform.position.z).GetComponent<VilControllerScript>();
+		balloon.IsBloodBaloonBlasted = true;
+		Host.Frames(2);
+		Assert.True(balloon == null);
+		Assert.Equal(new Vector3(-20, 3, -20), Host.Find<BloodPoolScript>().transform.position);
+		Assert.True(zombie.IsVillanBurned);
+	}
 }

@@ -278,4 +278,53 @@ public class HeroRuleTests
 		Assert.True(missile == null);
 		Assert.Null(Named("MissileFire(Clone)"));
 	}
+
+	// Outside bombs come one at a time every 701 frames below level 4, 501 below 10, then 301.
+	[Theory]
+	[InlineData(3, 701)]
+	[InlineData(4, 501)]
+	[InlineData(9, 501)]
+	[InlineData(10, 301)]
+	public void OutsideBombGapByLevel(int level, int gap)
+	{
+		Start(() => PlayerPrefs.SetInt(HashIDs.CurrentTrackLevelStr, level));
+		OneSpawner(-60, 60);
+		Host.Frames(gap - 4);
+		Assert.Equal(0, Count<ExtBomb1Script>());
+		Host.Frames(1);
+		Assert.Equal(1, Count<ExtBomb1Script>());
+		Host.Frames(gap);
+		Assert.Equal(1, Count<ExtBomb1Script>());
+	}
+
+	// An unblasted balloon goes on its 1001st frame and leaves no pool.
+	[Fact]
+	public void BalloonGoesAfter1001Frames()
+	{
+		Start();
+		OneSpawner(-60, 60);
+		BloodBaloonScript balloon = Host.Find<BloodBaloonScript>();
+		Host.Frames(997);
+		Assert.True(balloon != null);
+		Host.Frames(1);
+		Assert.True(balloon == null);
+		Assert.Contains(Engine.sounds, s => s.StartsWith("vanishSound"));
+		Assert.Equal(0, Count<BloodPoolScript>());
+	}
+
+	// The pool marks zombies burned when a point 3 above them is under 4 from it.
+	[Theory]
+	[InlineData(3.8f, true)]
+	[InlineData(4.2f, false)]
+	public void PoolBurnsZombiesUnder4(float d, bool burned)
+	{
+		Start();
+		OneSpawner(-60, 60);
+		BloodBaloonScript balloon = Host.Find<BloodBaloonScript>();
+		Vector3 at = balloon.transform.position;
+		VilControllerScript zombie = Place(ZombiePrefab(), at.x - d, at.z).GetComponent<VilControllerScript>();
+		balloon.IsBloodBaloonBlasted = true;
+		Host.Frames(2);
+		Assert.Equal(burned, zombie.IsVillanBurned);
+	}
 }
