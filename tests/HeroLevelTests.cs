@@ -217,4 +217,35 @@ public class HeroLevelTests
 		Assert.Equal(new Vector3(-20, 3, -20), Host.Find<BloodPoolScript>().transform.position);
 		Assert.True(zombie.IsVillanBurned);
 	}
+
+	[Fact]
+	public void HelicopterFliesToItsTargetAndBackTheOrbHeals()
+	{
+		PlayerMovementMaster hero = Start();
+		OneSpawner(-60, 60);
+		HeliControlScript heli = Host.Find<HeliControlScript>();
+		Transform prop = Host.Find<MainPropellerScript>().transform;
+		Host.Frames(420);
+		Assert.True(heli.IsReachedPickupPoint);
+		Assert.Equal(heli.targetPosition, heli.transform.position);
+		Assert.InRange(Vector3.Distance(prop.position, heli.transform.position), 0f, 0.01f);
+		heli.IsGoinToPickup = false;
+		Host.Frames(410);
+		Assert.True(heli != null);
+		Host.Frames(10);
+		Assert.True(heli == null);
+		Assert.True(prop == null);
+
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		controller.ReduceHealth(60);
+		GameObject orb = Named("HealthOrb");
+		for (int i = 0; i < 10 && orb != null; i++)
+		{
+			Vector3 way = (orb.transform.position - hero.transform.position).normalized * 200;
+			Host.Click(PadX + way.x, PadY - way.z);
+			Host.Frames(40);
+		}
+		Assert.True(orb == null);
+		Assert.Equal(90, controller.Health);
+	}
 }

@@ -327,4 +327,19 @@ public class HeroRuleTests
 		Host.Frames(2);
 		Assert.Equal(burned, zombie.IsVillanBurned);
 	}
+
+	// The orb heals 50 (up to 100) when the hero is under 1 from it.
+	[Theory]
+	[InlineData(40, 0.9f, 90)]
+	[InlineData(40, 1, 40)]
+	[InlineData(80, 0.5f, 100)]
+	public void OrbHealsUnder1(int health, float d, int healed)
+	{
+		PlayerMovementMaster hero = Start();
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		controller.Health = health;
+		hero.transform.position = Named("HealthOrb").transform.position + new Vector3(0, 0, d);
+		Host.Frames(1);
+		Assert.Equal(healed, controller.Health);
+	}
 }
