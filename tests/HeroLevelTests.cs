@@ -6,15 +6,13 @@ using Xunit;
 // Scene 15, the hero level (the walking game): one test a job, played through clicks and frames.
 public class HeroLevelTests
 {
-	// Move pad centre and fire button centre, in screen pixels.
-	public const float PadX = 400, PadY = 800, FireX = 1775, FireY = 775;
-
-	public const float GunX = 1375, GunY = 775;
+	// Move pad, fire button and gun button centres, in screen pixels.
+	public const float PadX = 400, PadY = 800, FireX = 1775, FireY = 775, GunX = 1375, GunY = 775;
 
 	// A new save (level 1) with the given changes, a fixed random draw, then scene 15 and its first frames.
-	public static PlayerMovementMaster Start(Action save = null, int seed = 1)
+	public static PlayerMovementMaster Start(Action save = null)
 	{
-		UnityEngine.Random.InitState(seed);
+		UnityEngine.Random.InitState(1);
 		Host.Start(0);
 		Host.Frames(1);
 		save?.Invoke();
@@ -239,12 +237,7 @@ public class HeroLevelTests
 		GameControllerMaster controller = Host.Find<GameControllerMaster>();
 		controller.ReduceHealth(60);
 		GameObject orb = Named("HealthOrb");
-		for (int i = 0; i < 10 && orb != null; i++)
-		{
-			Vector3 way = (orb.transform.position - hero.transform.position).normalized * 200;
-			Host.Click(PadX + way.x, PadY - way.z);
-			Host.Frames(40);
-		}
+		WalkTo(hero, orb.transform.position.x, orb.transform.position.z, 0.5f);
 		Assert.True(orb == null);
 		Assert.Equal(90, controller.Health);
 	}

@@ -8,11 +8,12 @@ public class HeroRuleTests
 {
 	// Under 40 from the pad centre zooms the camera out, 40-150 turns only, 150-215 walks, beyond does nothing.
 	[Theory]
-	[InlineData(30, false, false, true)]
-	[InlineData(100, false, true, false)]
+	[InlineData(39, false, false, true)]
+	[InlineData(40, false, true, false)]
 	[InlineData(149, false, true, false)]
-	[InlineData(200, true, true, false)]
-	[InlineData(230, false, false, false)]
+	[InlineData(150, true, true, false)]
+	[InlineData(214, true, true, false)]
+	[InlineData(216, false, false, false)]
 	public void MovePadRings(int dx, bool walks, bool turns, bool zooms)
 	{
 		PlayerMovementMaster hero = Start();
