@@ -1,0 +1,244 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Scene 15, the hero level (the walking game): one test a job, played through clicks and frames.
+public class HeroLevelTests
+{
+	// Move pad, fire button and gun button centres, in screen pixels.
+	public const float PadX = 400, PadY = 800, FireX = 1775, FireY = 775, GunX = 1375, GunY = 775;
+
+	// A new save (level 1) with the given changes, a fixed random draw, then scene 15 and its first frames.
+	public static PlayerMovementMaster Start(Action save = null)
+	{
+		UnityEngine.Random.InitState(1);
+		Host.Start(0);
+		Host.Frames(1);
+		save?.Invoke();
+		Engine.LoadScene(15);
+		Host.Frames(2);
+		return Host.Find<PlayerMovementMaster>();
+	}
+
+	public static int Count<T>() where T : class
+	{
+		return Engine.Objects.Count(o => o.GetComponent<T>() != null);
+	}
+
+	// A copy of a prefab the scene's scripts hold, placed in the scene.
+	public static GameObject Place(GameObject prefab, float x, float z)
+	{
+		return (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, 0, z), Quaternion.identity);
+	}
+
+	// Removes the special enemies and their spawners, then places one spawner at the given point (its pivot).
+	public static SControlScriptSpl OneSpawner(float x, float z)
+	{
+		foreach (GameObject o in Engine.Objects.Where(o => o.GetComponent<SControlScriptSpl>() != null || o.GetComponent<VilControlScriptSpl>() != null))
+			UnityEngine.Object.Destroy(o);
+		Host.Frames(1);
+		SControlScriptSpl spawner = Place(Host.Find<VillianBossScriptMasterSpl>().staticVillian, x, z).GetComponent<SControlScriptSpl>();
+		spawner.pivotKeyPoint = spawner.transform.position;
+		return spawner;
+	}
+
+	// Pad presses (200 from the centre, toward the point) until the hero is within the given distance.
+	public static void WalkTo(PlayerMovementMaster hero, float x, float z, float within)
+	{
+		for (int i = 0; i < 30; i++)
+		{
+			Vector3 way = new Vector3(x, 0, z) - hero.transform.position;
+			if (way.magnitude <= within) return;
+			way = way.normalized * 200;
+			Host.Click(PadX + way.x, PadY - way.z);
+			Host.Frames(40);
+		}
+	}
+
+	public static GameObject Named(string name)
+	{
+		return Engine.Objects.FirstOrDefault(o => o.name == name);
+	}
+
+	public static GameObject ZombiePrefab()
+	{
+		return Host.Find<VillianBossScriptMaster>().staticVillian.GetComponent<SVillianControlScript>().animVillian;
+	}
+
+	[Fact]
+	public void PadPressWalksTheHeroThereAndTheCameraFollows()
+	{
+		PlayerMovementMaster hero = Start();
+		Host.Click(PadX + 200, PadY);
+		Host.Frames(60);
+		Vector3 stop = hero.transform.position;
+		Assert.InRange(stop.x, 3f, 3.1f);
+		Assert.Equal(0f, stop.z, 2);
+		Host.Frames(30);
+		Assert.Equal(stop, hero.transform.position);
+		Vector3 camera = Host.Find<CameraControlLevel2>().transform.position;
+		Assert.Equal(stop.x, camera.x, 3);
+		Assert.Equal(stop.z, camera.z, 3);
+		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+	}
+
+	[Fact]
+	public void FireButtonShootsStraightAheadKillsAZombieAndReloads()
+	{
+		PlayerMovementMaster hero = Start();
+		VilControllerScript zombie = Place(ZombiePrefab(), 0, 8).GetComponent<VilControllerScript>();
+		Host.Click(FireX, FireY);
+		Host.Frames(1);
+		Assert.Equal(new Vector3(0, 3, 1), Host.Find<BulletMovement>().transform.position);
+		Host.Frames(40);
+		Host.Click(FireX, FireY);
+		Host.Frames(40);
+		Assert.Equal(VilControllerScript.vilState.Die, zombie.currentState);
+		Host.Frames(101);
+		Assert.True(zombie == null);
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		Assert.Equal(1, controller.NoOfStaticVilliansKilled);
+		Assert.Equal(100, controller.Score);
+		for (int i = 0; i < 4; i++) { Host.Click(FireX, FireY); Host.Frames(31); }
+		Assert.NotNull(Game.Drawn("\"6/6\""));
+		Assert.NotNull(Game.Drawn("\"18\""));
+		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+	}
+
+	[Fact]
+	public void SpecialEnemiesThrowABombAndShootAsTheHeroNears()
+	{
+		PlayerMovementMaster hero = Start();
+		Assert.Equal(10, Count<SControlScriptSpl>() + Count<VilControlScriptSpl>());
+		OneSpawner(0, 36);
+		Host.Frames(1);
+		Assert.Equal(1, Count<VilControlScriptSpl>());
+		VilControlScriptSpl enemy = Host.Find<VilControlScriptSpl>();
+		Assert.Equal(0, Count<BombControlObject>());
+		for (int i = 0; i < 10 && Vector3.Distance(hero.transform.position, enemy.transform.position) >= 25; i++)
+		{
+			Host.Click(PadX, PadY - 200);
+			Host.Frames(30);
+		}
+		Host.Frames(60);
+		Assert.Contains(Engine.sounds, s => s.StartsWith("bombThrowSound"));
+		Assert.Equal(VilControlScriptSpl.vilState.Attack, enemy.currentState);
+		Assert.Equal(1, Count<VillBulletMovement>());
+		Host.Frames(300);
+		Assert.Equal(1, Count<HeroBloodScript>());
+		Assert.True(Host.Find<GameControllerMaster>().Health <= 90);
+		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+	}
+
+	[Fact]
+	public void ThrownBombFliesToTheHeroBurstsAndItsFireHurtsOnce()
+	{
+		Start();
+		OneSpawner(0, 32);
+		Host.Frames(3);
+		BombControlObject bomb = Host.Find<BombControlObject>();
+		Assert.Equal(Vector3.zero, bomb.targetPosition);
+		Host.Frames(30);
+		Assert.InRange(bomb.transform.position.z, 1f, 31f);
+		Host.Frames(60);
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		Assert.Equal(75, controller.Health);
+		Assert.Equal(1, Count<BombFireScript>());
+		Host.Frames(250);
+		Assert.Equal(0, Count<BombControlObject>() + Count<BombFireScript>());
+		Assert.Equal(75, controller.Health);
+	}
+
+	[Fact]
+	public void BossComesAfterAllEnemiesShootsAndDropsTheKey()
+	{
+		Start();
+		OneSpawner(0, 60);
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		controller.NoOfStaticVilliansKilled = controller.TotalNumberOfVillians;
+		Host.Frames(1);
+		SVillianControlScriptBoss spawner = Host.Find<SVillianControlScriptBoss>();
+		spawner.transform.position = spawner.pivotKeyPoint = new Vector3(0, 0, 15);
+		Host.Frames(2);
+		VillControlScriptBoss boss = Host.Find<VillControlScriptBoss>();
+		Host.Frames(130);
+		Assert.Equal(VillControlScriptBoss.vilBossState.Attack, boss.currentState);
+		Assert.Single(Engine.sounds.FindAll(s => s.StartsWith("vilThrowAudio")));
+		boss.ReduceHealth(100);
+		Host.Frames(1);
+		Assert.Equal(2, Count<KeyCheckScript>());
+		Host.Frames(201);
+		Assert.True(boss == null);
+		Assert.Equal(1, controller.NOOfStaticMainVilliansKilled);
+		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+	}
+
+	[Fact]
+	public void WalkingToTheKeyThenTheCageRemovesTheCage()
+	{
+		PlayerMovementMaster hero = Start();
+		OneSpawner(-60, 60);
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		Vector3 key = Named("Key").transform.position, cage = Named("Cage").transform.position;
+		WalkTo(hero, key.x, key.z, 1.5f);
+		Assert.True(controller.IsKeyCollected);
+		Assert.Null(Named("Key"));
+		Assert.NotNull(Named("Cage"));
+		WalkTo(hero, cage.x, cage.z, 9);
+		Host.Frames(1);
+		Assert.True(controller.IsCageRemovedByKey);
+		Assert.Null(Named("Cage"));
+		Assert.Contains(Engine.sounds, s => s.StartsWith("cageVanishSound"));
+		Assert.Equal(0, Count<KeyNotThereWarningScript>());
+	}
+
+	[Fact]
+	public void OutsideBombComesAndGoesWhenBlastedABlastedBalloonLeavesABurningPool()
+	{
+		Start();
+		OneSpawner(-60, 60);
+		Host.Frames(697);
+		Assert.Equal(0, Count<ExtBomb1Script>());
+		Host.Frames(1);
+		ExtBomb1Script bomb = Host.Find<ExtBomb1Script>();
+		Assert.Equal(1f, bomb.transform.position.y);
+		Assert.InRange(Vector3.Distance(bomb.transform.position, new Vector3(0, 1, 0)), 0f, 30f);
+		bomb.IsExtBombBlasted = true;
+		Host.Frames(1);
+		Assert.True(bomb == null);
+		BloodBaloonScript balloon = Host.Find<BloodBaloonScript>();
+		VilControllerScript zombie = Place(ZombiePrefab(), balloon.transform.position.x, balloon.transform.position.z).GetComponent<VilControllerScript>();
+		balloon.IsBloodBaloonBlasted = true;
+		Host.Frames(2);
+		Assert.True(balloon == null);
+		Assert.Equal(new Vector3(-20, 3, -20), Host.Find<BloodPoolScript>().transform.position);
+		Assert.True(zombie.IsVillanBurned);
+	}
+
+	[Fact]
+	public void HelicopterFliesToItsTargetAndBackTheOrbHeals()
+	{
+		PlayerMovementMaster hero = Start();
+		OneSpawner(-60, 60);
+		HeliControlScript heli = Host.Find<HeliControlScript>();
+		Transform prop = Host.Find<MainPropellerScript>().transform;
+		Host.Frames(420);
+		Assert.True(heli.IsReachedPickupPoint);
+		Assert.Equal(heli.targetPosition, heli.transform.position);
+		Assert.InRange(Vector3.Distance(prop.position, heli.transform.position), 0f, 0.01f);
+		heli.IsGoinToPickup = false;
+		Host.Frames(410);
+		Assert.True(heli != null);
+		Host.Frames(10);
+		Assert.True(heli == null);
+		Assert.True(prop == null);
+
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		controller.ReduceHealth(60);
+		GameObject orb = Named("HealthOrb");
+		WalkTo(hero, orb.transform.position.x, orb.transform.position.z, 0.5f);
+		Assert.True(orb == null);
+		Assert.Equal(90, controller.Health);
+	}
+}
