@@ -92,7 +92,7 @@ public class SettingsScript : MonoBehaviour
 		PlayerPrefs.Save ();
 	}
 
-	private void ResetStorageParameters()
+	public void ResetStorageParameters()
 	{
 		// Progress returns to level 1 with gun 1 owned, 20 gun 1 clips, and nothing else bought.
 		PlayerPrefs.SetInt (HashIDs.CurrentTrackLevelStr,1);
