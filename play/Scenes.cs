@@ -38,6 +38,34 @@ public static class Scenes
 	// Scene 9, the level (the aiming game).
 	static void Level()
 	{
+		GameObject controller = Make("GameController", Tags.gameController, typeof(GameControllerMaster), typeof(HashIDs),
+			typeof(HonorUnlockScript), typeof(TaskShowingScript), typeof(LevelOverScript), typeof(LevelFailedScript),
+			typeof(CivilianLostScript), typeof(TimerUpScript), typeof(EnvironmentControlScript), typeof(VillianBossScriptMaster));
+		controller.GetComponent<HonorUnlockScript>().HonorUnlockPopUpObject = Prefab("HonorPopup", typeof(HonorPopupScript));
+		EnvironmentControlScript environment = controller.GetComponent<EnvironmentControlScript>();
+		environment.environ1 = Prefab("environ1");
+		environment.environ2 = Prefab("environ2");
+		GameObject zombie = Prefab("AnimZombie", typeof(VilControllerScript), typeof(Animator), typeof(Renderer));
+		zombie.tag = Tags.animmalezombie;
+		VilControllerScript zombieScript = zombie.GetComponent<VilControllerScript>();
+		zombieScript.bloodSplatter = Prefab("BloodSpot", typeof(BloodSpotScript));
+		zombieScript.villianHurtExplosion = Prefab("MiniBlood", typeof(MiniBloodScript));
+		zombieScript.villianDieExplosion = Prefab("MajorBlood", typeof(MajorBloodScript));
+		GameObject spawner = Prefab("StaticZombie", typeof(SVillianControlScript), typeof(MeshRenderer));
+		spawner.GetComponent<SVillianControlScript>().animVillian = zombie;
+		controller.GetComponent<VillianBossScriptMaster>().staticVillian = spawner;
+
+		GameObject bullet = Prefab("Bullet", typeof(BulletMovement));
+		bullet.GetComponent<BulletMovement>().headShotty = Prefab("HeadShot", typeof(HeadyShotDisplay));
+		Make("Player", Tags.player, typeof(PlayerControllerNew)).GetComponent<PlayerControllerNew>().oneBullet = bullet;
+		Make("HeroLight", "Untagged", typeof(HeroLightScirpt));
+		Make("MainCamera", Tags.maincamera, typeof(Camera), typeof(CameraControlScriptNew));
+		Make("XMLBossy", Tags.xmlbossy, typeof(XmlBossScript));
+		Make("BonusBoss", Tags.bonusboss, typeof(BonusControlObject));
+		Make("TimerHero", Tags.timerhero, typeof(TimerObjectScript));
+		Make("ScoreDetective", Tags.scoredetective, typeof(HighScoreDetectScript));
+		// The civilian waits where the level-1 route ends.
+		Make("Civilian", Tags.animcivilian, typeof(CivilianScript), typeof(Animator)).transform.position = new Vector3(10, 56, 4);
 	}
 
 	// Scene 15, the hero level (the walking game).
