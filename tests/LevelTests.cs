@@ -165,14 +165,17 @@ public class LevelTests
 	{
 		GameControllerMaster gc = Level();
 		Host.Frames(1);
-		gc.NoOfStaticVilliansKilled = 9;
-		Aim(0, 5);
-		for (int shot = 0; shot < 100 && !gc.IsAllLevelTasksAreDone; shot++)
+		// Five kills made; every zombie's route starts from (0, 2, -2) to (0, 2, 4): aimed there, the
+		// bullets meet their heads.
+		gc.NoOfStaticVilliansKilled = 5;
+		Aim(0, 6.5f);
+		for (int shot = 0; shot < 84 && !gc.IsAllLevelTasksAreDone; shot++)
 		{
 			Host.Click(1600, 850);
 			for (int i = 0; i < 31 && !gc.IsAllLevelTasksAreDone; i++) Host.Frames(1);
 		}
-		Assert.True(gc.Score >= 100);
+		Assert.True(gc.IsAllLevelTasksAreDone);
+		Assert.True(gc.Score >= 500);
 		Host.Frames(199);
 		Assert.Null(Game.Drawn("levelOverButton"));
 		Host.Frames(1);
