@@ -13,6 +13,7 @@ public class LevelTests
 		PlayerPrefs.SetInt(HashIDs.CurrentTrackLevelStr, level);
 		save?.Invoke();
 		Engine.LoadScene(HashIDs.FirstLevelSceneNumber);
+		Engine.loads.Clear();
 		return Host.Find<GameControllerMaster>();
 	}
 
@@ -63,6 +64,7 @@ public class LevelTests
 	{
 		GameControllerMaster gc = Level(3);
 		Host.Frames(1);
+		Assert.Equal(14, Host.Find<XmlBossScript>().NoOfEnemiesPresent);
 		Assert.True(gc.IsFirstInfoGotLoaded);
 		Assert.Equal(14, gc.TotalNumberOfVillians);
 		Assert.False(gc.IsTimerPresentForThisLevel);
