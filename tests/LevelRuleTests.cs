@@ -146,6 +146,12 @@ public class LevelRuleTests
 		Assert.Equal(1, Host.Find<PlayerControllerNew>().currentGunNumber);
 		Assert.Equal(1, Cam.ZoomValue);
 		Assert.Equal("\"2/8\"", Box(1630, 610));
+		foreach (int zoom in new[] { 2, 3, 4, 1 })
+		{
+			Host.Frames(25);
+			Host.Click(150, 840);
+			Assert.Equal(zoom, Cam.ZoomValue);
+		}
 		Fire();
 		Fire();
 		Assert.Equal(0, Host.Find<PlayerControllerNew>().currentGunNumber);
