@@ -90,25 +90,14 @@ public static class Scenes
 		EnvironmentControlScript environment = controller.GetComponent<EnvironmentControlScript>();
 		environment.environ1 = Prefab("environ1");
 		environment.environ2 = Prefab("environ2");
-		GameObject zombie = Prefab("AnimZombie", typeof(VilControllerScript), typeof(Animator), typeof(Renderer));
-		zombie.tag = Tags.animmalezombie;
-		VilControllerScript zombieScript = zombie.GetComponent<VilControllerScript>();
-		zombieScript.bloodSplatter = Prefab("BloodSpot", typeof(BloodSpotScript));
-		zombieScript.villianHurtExplosion = Prefab("MiniBlood", typeof(MiniBloodScript));
-		zombieScript.villianDieExplosion = Prefab("MajorBlood", typeof(MajorBloodScript));
-		GameObject spawner = Prefab("StaticZombie", typeof(SVillianControlScript), typeof(MeshRenderer));
-		spawner.GetComponent<SVillianControlScript>().animVillian = zombie;
-		controller.GetComponent<VillianBossScriptMaster>().staticVillian = spawner;
+		Zombies(controller);
 
 		GameObject bullet = Prefab("Bullet", typeof(BulletMovement));
 		bullet.GetComponent<BulletMovement>().headShotty = Prefab("HeadShot", typeof(HeadyShotDisplay));
 		Make("Player", Tags.player, typeof(PlayerControllerNew)).GetComponent<PlayerControllerNew>().oneBullet = bullet;
 		Make("HeroLight", "Untagged", typeof(HeroLightScirpt));
 		Make("MainCamera", Tags.maincamera, typeof(Camera), typeof(CameraControlScriptNew));
-		Make("XMLBossy", Tags.xmlbossy, typeof(XmlBossScript));
-		Make("BonusBoss", Tags.bonusboss, typeof(BonusControlObject));
-		Make("TimerHero", Tags.timerhero, typeof(TimerObjectScript));
-		Make("ScoreDetective", Tags.scoredetective, typeof(HighScoreDetectScript));
+		LevelKeepers();
 		// The civilian waits where the level-1 route ends.
 		Make("Civilian", Tags.animcivilian, typeof(CivilianScript), typeof(Animator)).transform.position = new Vector3(10, 56, 4);
 	}
@@ -119,17 +108,7 @@ public static class Scenes
 	{
 		GameObject controller = Make("GameController", Tags.gameController, typeof(GameControllerMaster), typeof(HashIDs),
 			typeof(VillianBossScriptMaster), typeof(VillianBossScriptMasterSpl), typeof(ExtBomb1Master));
-		// The zombies (tag AnimMaleZombie) and their spawners.
-		GameObject spawner = Prefab("ZombieSpawner", typeof(SVillianControlScript), typeof(MeshRenderer));
-		GameObject zombie = Prefab("Zombie", typeof(VilControllerScript), typeof(Animator));
-		zombie.tag = Tags.animmalezombie;
-		VilControllerScript zombieScript = zombie.GetComponent<VilControllerScript>();
-		zombieScript.staticVillian = spawner;
-		zombieScript.villianHurtExplosion = Prefab("HurtBlood", typeof(MiniBloodScript));
-		zombieScript.villianDieExplosion = Prefab("DieBlood", typeof(MajorBloodScript));
-		zombieScript.bloodSplatter = Prefab("BloodSpot", typeof(BloodSpotScript));
-		spawner.GetComponent<SVillianControlScript>().animVillian = zombie;
-		controller.GetComponent<VillianBossScriptMaster>().staticVillian = spawner;
+		VilControllerScript zombieScript = Zombies(controller);
 
 		// The special enemies and the boss: spawners that turn into enemies near the hero.
 		GameObject splSpawner = Prefab("SpecialSpawner", typeof(SControlScriptSpl));
@@ -179,10 +158,7 @@ public static class Scenes
 		Make("HeroLight", "Untagged", typeof(HeroLightScirpt)).transform.position = new Vector3(0, 8, 0);
 		Make("MainCamera", Tags.maincamera, typeof(Camera), typeof(CameraControlLevel2)).transform.position = new Vector3(0, 48, 0);
 
-		Make("XMLBossy", Tags.xmlbossy, typeof(XmlBossScript));
-		Make("BonusBoss", Tags.bonusboss, typeof(BonusControlObject));
-		Make("TimerHero", Tags.timerhero, typeof(TimerObjectScript));
-		Make("ScoreDetective", Tags.scoredetective, typeof(HighScoreDetectScript));
+		LevelKeepers();
 		Make("Civilian", Tags.animcivilian, typeof(CivilianScript), typeof(Animator)).transform.position = new Vector3(-10, 0, 10);
 
 		// Props.
@@ -215,6 +191,31 @@ public static class Scenes
 		GameObject pool = Prefab("BloodPool", typeof(BloodPoolScript));
 		pool.GetComponent<BloodPoolScript>().explosionAtBase = Prefab("PoolFire", typeof(Bloody1Script));
 		balloon.GetComponent<BloodBaloonScript>().minBloodPool = pool;
+	}
+
+	// The zombies (tag AnimMaleZombie, with their blood effects) and the spawner template that
+	// VillianBossScriptMaster places for each.
+	static VilControllerScript Zombies(GameObject controller)
+	{
+		GameObject zombie = Prefab("AnimZombie", typeof(VilControllerScript), typeof(Animator), typeof(Renderer));
+		zombie.tag = Tags.animmalezombie;
+		VilControllerScript zombieScript = zombie.GetComponent<VilControllerScript>();
+		zombieScript.bloodSplatter = Prefab("BloodSpot", typeof(BloodSpotScript));
+		zombieScript.villianHurtExplosion = Prefab("MiniBlood", typeof(MiniBloodScript));
+		zombieScript.villianDieExplosion = Prefab("MajorBlood", typeof(MajorBloodScript));
+		GameObject spawner = Prefab("StaticZombie", typeof(SVillianControlScript), typeof(MeshRenderer));
+		spawner.GetComponent<SVillianControlScript>().animVillian = zombie;
+		controller.GetComponent<VillianBossScriptMaster>().staticVillian = spawner;
+		return zombieScript;
+	}
+
+	// The level's helpers found by tag: level file, bonuses, timer and high-score check.
+	static void LevelKeepers()
+	{
+		Make("XMLBossy", Tags.xmlbossy, typeof(XmlBossScript));
+		Make("BonusBoss", Tags.bonusboss, typeof(BonusControlObject));
+		Make("TimerHero", Tags.timerhero, typeof(TimerObjectScript));
+		Make("ScoreDetective", Tags.scoredetective, typeof(HighScoreDetectScript));
 	}
 
 	// A scene object with the given tag and scripts.
