@@ -1,6 +1,7 @@
 // The start: plays the game as text. Commands come on stdin; saved values go to the file named by
 // --save (default game.prefs in the working folder).
 using System;
+using UnityEngine;
 
 public static class Program
 {
@@ -14,5 +15,7 @@ public static class Program
 		Host.Print();
 		string line;
 		while ((line = Console.ReadLine()) != null && Host.Run(line)) { }
+		// As on a phone, the saved values are written when the game closes.
+		PlayerPrefs.Save();
 	}
 }

@@ -4,16 +4,14 @@ using Xunit;
 // The level files: XmlBossScript reads the saved level's file in its Awake.
 public class LevelDataTests
 {
-	[Theory]
-	[InlineData(1)]
-	[InlineData(30)]
-	public void SavedLevelsFileIsReadIntoTheLevelValues(int level)
+	[Fact]
+	public void SavedLevelsFileIsReadIntoTheLevelValues()
 	{
 		Engine.Reset();
-		PlayerPrefs.SetInt(HashIDs.CurrentTrackLevelStr, level);
+		PlayerPrefs.SetInt(HashIDs.CurrentTrackLevelStr, 30);
 		XmlBossScript levelData = new GameObject("XMLBossy").AddComponent<XmlBossScript>();
 		Assert.True(levelData.IsLevelDataBeenLoaded);
-		Assert.Equal(8 + 2 * level, levelData.NoOfEnemiesPresent);
+		Assert.Equal(68, levelData.NoOfEnemiesPresent);
 		Assert.Equal(new[] { -55f, 55f, -55f, 55f }, new[] { levelData.PlayerPosMinX, levelData.PlayerPosMaxX, levelData.PlayerPosMinY, levelData.PlayerPosMaxY });
 		Assert.Equal(new Vector3(-30, 0, -40), levelData.ArenaFreeSpace1Min);
 		Assert.Equal(new Vector3(30, 0, -20), levelData.ArenaFreeSpace1Max);

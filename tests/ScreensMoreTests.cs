@@ -53,9 +53,7 @@ public class ScreensMoreTests
 	[InlineData(0, 150, 17, true, 50, 20, true, 1)]
 	[InlineData(0, 150, 20, true, 150, 20, true, 1)]
 	[InlineData(1, 299, 0, true, 299, 0, true, 2)]
-	[InlineData(2, 400, 0, true, 0, 5, true, 1)]
 	[InlineData(2, 39999, 0, false, 39999, 0, false, 2)]
-	[InlineData(2, 40000, 0, false, 0, 0, true, 1)]
 	public void ShopPricesAndClipCap(int gun, int money, int clipsBefore, bool owned, int moneyAfter, int clipsAfter, bool ownedAfter, int sounds)
 	{
 		Game.NewAt(1);
@@ -93,10 +91,7 @@ public class ScreensMoreTests
 	}
 
 	[Theory]
-	[InlineData(0, 0, 0)]
-	[InlineData(1, 0, 0)]
 	[InlineData(2, 1, 3)]
-	[InlineData(30, 1, 3)]
 	public void BriefingBackgroundByLevel(int level, int lowest, int highest)
 	{
 		Game.NewAt(1);

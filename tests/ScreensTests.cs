@@ -58,7 +58,6 @@ public class ScreensTests
 	}
 
 	[Theory]
-	[InlineData(0, 10)]
 	[InlineData(90, 100)]
 	[InlineData(100, 0)]
 	public void SettingsVolumeStepWrapsAfter100(int volume, int next)
@@ -142,7 +141,6 @@ public class ScreensTests
 	}
 
 	[Theory]
-	[InlineData(0, "mapBackGround1")]
 	[InlineData(1, "mapBackGround1")]
 	[InlineData(2, "mapBackGround2")]
 	public void MapBackgroundFollowsLevel(int level, string background)

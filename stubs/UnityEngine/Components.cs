@@ -24,7 +24,6 @@ namespace UnityEngine
 		public void SetBool(int id, bool value) { bools[id] = value; }
 		public bool GetBool(int id) { return bools.TryGetValue(id, out bool value) && value; }
 		public void SetFloat(int id, float value) { floats[id] = value; }
-		public float GetFloat(int id) { return floats.TryGetValue(id, out float value) ? value : 0; }
 	}
 
 	public class Renderer : Component

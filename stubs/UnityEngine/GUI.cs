@@ -5,8 +5,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum ScaleMode { StretchToFill }
+	public enum FontStyle { Normal, Bold }
 
 	public class GUIStyleState
 	{
@@ -60,8 +60,7 @@ namespace UnityEngine
 		// The first button that holds this frame's click takes it, as the engine's GUI events do.
 		public static bool Button(Rect position, Texture image) { return Press(position, NameOf(image)); }
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, image); }
-		public static bool Button(Rect position, string text) { return Press(position, "\"" + text + "\""); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return Press(position, "\"" + text + "\""); }
 		static bool Press(Rect position, string content)
 		{
 			Record("Button", position, content);

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's math types (not the engine's code): written from the calls in src/,
-// only the members the game uses, plus Matrix4x4.inverse/MultiplyPoint3x4 and Random.InitState for the host.
+// only the members the game uses, plus Matrix4x4.MultiplyPoint3x4 for the GUI and Random.InitState for tests.
 // Unity conventions: left-handed, degrees, Euler order z then x then y (Ry * Rx * Rz).
 using System;
 using System.Globalization;
@@ -26,10 +26,7 @@ public struct Vector2
 
 	public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 	public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-	public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
 	public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-	public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-	public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
 	public static bool operator ==(Vector2 a, Vector2 b) { float dx = a.x - b.x, dy = a.y - b.y; return dx * dx + dy * dy < 1e-10f; }
 	public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
 	public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
@@ -77,7 +74,6 @@ public struct Vector3
 
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 	public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-	public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 	public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 	public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
 	public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
@@ -226,37 +222,6 @@ public struct Matrix4x4
 		m00 * p.x + m01 * p.y + m02 * p.z + m03,
 		m10 * p.x + m11 * p.y + m12 * p.z + m13,
 		m20 * p.x + m21 * p.y + m22 * p.z + m23);
-
-	// Gauss-Jordan with partial pivoting; a singular matrix gives the zero matrix, as in the engine.
-	public Matrix4x4 inverse
-	{
-		get
-		{
-			double[,] a = {
-				{ m00, m01, m02, m03, 1, 0, 0, 0 }, { m10, m11, m12, m13, 0, 1, 0, 0 },
-				{ m20, m21, m22, m23, 0, 0, 1, 0 }, { m30, m31, m32, m33, 0, 0, 0, 1 } };
-			for (int c = 0; c < 4; c++)
-			{
-				int p = c;
-				for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
-				if (Math.Abs(a[p, c]) < 1e-12) return new Matrix4x4();
-				for (int k = 0; k < 8; k++) (a[c, k], a[p, k]) = (a[p, k], a[c, k]);
-				double d = a[c, c];
-				for (int k = 0; k < 8; k++) a[c, k] /= d;
-				for (int r = 0; r < 4; r++)
-				{
-					if (r == c || a[r, c] == 0) continue;
-					double f = a[r, c];
-					for (int k = 0; k < 8; k++) a[r, k] -= f * a[c, k];
-				}
-			}
-			return new Matrix4x4 {
-				m00 = (float)a[0, 4], m01 = (float)a[0, 5], m02 = (float)a[0, 6], m03 = (float)a[0, 7],
-				m10 = (float)a[1, 4], m11 = (float)a[1, 5], m12 = (float)a[1, 6], m13 = (float)a[1, 7],
-				m20 = (float)a[2, 4], m21 = (float)a[2, 5], m22 = (float)a[2, 6], m23 = (float)a[2, 7],
-				m30 = (float)a[3, 4], m31 = (float)a[3, 5], m32 = (float)a[3, 6], m33 = (float)a[3, 7] };
-		}
-	}
 }
 
 public struct Rect
@@ -284,7 +249,6 @@ public struct Bounds
 
 	public Vector3 center { get; }
 	public Vector3 extents { get; }
-	public Vector3 size => extents * 2f;
 	public Vector3 min => center - extents;
 	public Vector3 max => center + extents;
 

@@ -33,11 +33,6 @@ namespace UnityEngine
 			GameObject clone = Engine.Clone(source, position, rotation);
 			return original is Component ? clone.GetComponent(original.GetType()) : clone;
 		}
-		public static Object Instantiate(Object original)
-		{
-			GameObject source = original is Component c ? c.gameObject : (GameObject)original;
-			return Instantiate(original, source.transform.position, source.transform.rotation);
-		}
 
 		// Takes effect at the end of the frame.
 		public static void Destroy(Object obj)
@@ -53,7 +48,6 @@ namespace UnityEngine
 		internal bool isTemplate;
 		public Transform transform;
 
-		public GameObject() : this("GameObject") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool template)
 		{
@@ -105,8 +99,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -156,7 +148,6 @@ namespace UnityEngine
 			}
 		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
 		// Moves along the object's own axes.
 		public void Translate(Vector3 translation) { position += rotation * translation; }
@@ -172,7 +163,6 @@ namespace UnityEngine
 			Vector3 direction = worldPosition - position;
 			if (direction != Vector3.zero) rotation = Quaternion.LookRotation(direction);
 		}
-		public void LookAt(Transform target) { LookAt(target.position); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
