@@ -196,6 +196,8 @@ public class BulletMovement : MonoBehaviour
 		if(!IsCollidedWithWindow)
 		{
 		  CheckCollisionWithAnimVillians();
+		  CheckCollisionWithExtBomb1s();
+		  CheckCollisionWithBloodBaloons();
 		}
 			
 

@@ -207,11 +207,16 @@ public class HeroLevelTests
 		bomb.IsExtBombBlasted = true;
 		Host.Frames(1);
 		Assert.True(bomb == null);
+		// A hero's bullet blasts the balloon.
 		BloodBaloonScript balloon = Host.Find<BloodBaloonScript>();
-		VilControllerScript zombie = Place(ZombiePrefab(), balloon.transform.position.x, balloon.transform.position.z).GetComponent<VilControllerScript>();
-		balloon.IsBloodBaloonBlasted = true;
-		Host.Frames(2);
+		PlayerMovementMaster hero = Host.Find<PlayerMovementMaster>();
+		hero.transform.position = new Vector3(-20, 0, -10);
+		hero.transform.rotation = Quaternion.Euler(0, 180, 0);
+		Host.Click(1775, 775);
+		Host.Frames(150);
 		Assert.True(balloon == null);
+		VilControllerScript zombie = Place(ZombiePrefab(), -20, -20).GetComponent<VilControllerScript>();
+		Host.Frames(1);
 		Assert.Equal(new Vector3(-20, 3, -20), Host.Find<BloodPoolScript>().transform.position);
 		Assert.True(zombie.IsVillanBurned);
 	}
