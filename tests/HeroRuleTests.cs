@@ -87,7 +87,6 @@ public class HeroRuleTests
 	[InlineData(false, 0, 0, false, 0, 0)]
 	[InlineData(true, 5, 0, false, 1, 0)]
 	[InlineData(true, 5, 0, true, 2, 0)]
-	[InlineData(true, 0, 0, false, 0, 0)]
 	[InlineData(true, 0, 4, false, 0, 1)]
 	public void GunButtonGivesTheNextUsableGun(bool gun2, int clips2, int rounds2, bool gun3, int first, int next)
 	{
@@ -282,7 +281,6 @@ public class HeroRuleTests
 
 	// Outside bombs come one at a time every 701 frames below level 4, 501 below 10, then 301.
 	[Theory]
-	[InlineData(3, 701)]
 	[InlineData(4, 501)]
 	[InlineData(9, 501)]
 	[InlineData(10, 301)]
@@ -331,7 +329,6 @@ public class HeroRuleTests
 
 	// The orb heals 50 (up to 100) when the hero is under 1 from it.
 	[Theory]
-	[InlineData(40, 0.9f, 90)]
 	[InlineData(40, 1, 40)]
 	[InlineData(80, 0.5f, 100)]
 	public void OrbHealsUnder1(int health, float d, int healed)

@@ -9,6 +9,7 @@ public class LevelTests
 	internal static GameControllerMaster Level(int level = 1, System.Action save = null)
 	{
 		Host.Start(0);
+		Random.InitState(1);
 		Host.Frames(1);
 		PlayerPrefs.SetInt(HashIDs.CurrentTrackLevelStr, level);
 		save?.Invoke();
