@@ -107,6 +107,25 @@ public class HeroLevelTests
 	}
 
 	[Fact]
+	public void GunShineHeroBloodAndPoolFireRemoveThemselves()
+	{
+		Start();
+		Host.Click(FireX, FireY);
+		while (Count<GunShineScript>() == 0) Host.Frames(1);
+		GameObject bullet = Host.Find<VillianBossScriptMasterSpl>().staticVillian.GetComponent<SControlScriptSpl>().animVillian.GetComponent<VilControlScriptSpl>().oneVilBullet;
+		Place(bullet.GetComponent<VillBulletMovement>().HeroBloodExplosion, 0, 0);
+		Place(Host.Find<BloodBaloonScript>().minBloodPool.GetComponent<BloodPoolScript>().explosionAtBase, 5, 5);
+		Host.Frames(50);
+		Assert.Equal(new[] { 1, 1 }, new[] { Count<GunShineScript>(), Count<Bloody1Script>() });
+		Host.Frames(1);
+		Assert.Equal(new[] { 0, 0 }, new[] { Count<GunShineScript>(), Count<Bloody1Script>() });
+		Host.Frames(149);
+		Assert.Equal(1, Count<HeroBloodScript>());
+		Host.Frames(1);
+		Assert.Equal(0, Count<HeroBloodScript>());
+	}
+
+	[Fact]
 	public void SpecialEnemiesThrowABombAndShootAsTheHeroNears()
 	{
 		PlayerMovementMaster hero = Start();
