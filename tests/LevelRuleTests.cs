@@ -45,7 +45,7 @@ public class LevelRuleTests
 		Host.Frames(401);
 		Assert.Equal(next, PlayerPrefs.GetInt(HashIDs.CurrentTrackLevelStr));
 		Host.Frames(1);
-		Assert.True(Engine.loads.Contains(scene) || Engine.log.Contains("No scene " + scene));
+		Assert.Contains(scene, Engine.loads);
 	}
 
 	// The bonus is the last two digits of the whole seconds left, times 100.

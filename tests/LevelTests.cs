@@ -57,7 +57,7 @@ public class LevelTests
 	}
 
 	internal static int Count(string name) { return Engine.Objects.Count(o => o.name == name); }
-	internal static bool MapOpened() { return Engine.loads.Contains(HashIDs.MapLevelSceneNumber) || Engine.log.Contains("No scene 4"); }
+	internal static bool MapOpened() { return Engine.loads.Contains(HashIDs.MapLevelSceneNumber); }
 	internal static string Box(float x, float y) { return Engine.drawn.FirstOrDefault(r => r.kind == "Box" && r.rect.x == x && r.rect.y == y)?.content; }
 
 	[Fact]

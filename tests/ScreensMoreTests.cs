@@ -19,10 +19,10 @@ public class ScreensMoreTests
 		Host.Frames(1);
 	}
 
-	// The scene was asked for: loaded, or logged as not in this table.
+	// The scene was loaded.
 	static bool Opened(int scene)
 	{
-		return Engine.loads.Contains(scene) || Engine.log.Contains("No scene " + scene);
+		return Engine.loads.Contains(scene);
 	}
 
 	static void NoExceptions()

@@ -132,12 +132,9 @@ public class ScreensTests
 		Host.Frames(1);
 		Assert.Equal(new Vector3(2f, 0.5f, 2f), marker.localScale);
 		Assert.Empty(Engine.log);
-		List<int> asked = new List<int>();
-		System.Func<int, bool> build = Engine.SceneBuilder;
-		Engine.SceneBuilder = n => { asked.Add(n); return build(n); };
 		Host.Click(x, y);
 		Assert.Equal(Click, Assert.Single(Engine.sounds));
-		Assert.Equal(new[] { scene }, asked);
+		Assert.Equal(scene, Application.loadedLevel);
 	}
 
 	[Theory]
