@@ -107,6 +107,7 @@ public static class Scenes
 	static void HeroLevel()
 	{
 		GameObject controller = Make("GameController", Tags.gameController, typeof(GameControllerMaster), typeof(HashIDs),
+			typeof(LevelOverScript), typeof(LevelFailedScript), typeof(CivilianLostScript), typeof(TimerUpScript),
 			typeof(VillianBossScriptMaster), typeof(VillianBossScriptMasterSpl), typeof(ExtBomb1Master));
 		VilControllerScript zombieScript = Zombies(controller);
 

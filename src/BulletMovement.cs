@@ -4,7 +4,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Bullet that moves along bulletDirection and checks, each frame, against the wall bounds for the
-/// current level and then against zombie head and body boxes.
+/// current level and then against zombie head and body boxes, the special enemies' and the boss's
+/// body boxes, outside bombs and blood balloons.
 /// </summary>
 public class BulletMovement : MonoBehaviour 
 {
@@ -196,6 +197,7 @@ public class BulletMovement : MonoBehaviour
 		if(!IsCollidedWithWindow)
 		{
 		  CheckCollisionWithAnimVillians();
+		  CheckCollisionWithSplVillians();
 		  CheckCollisionWithExtBomb1s();
 		  CheckCollisionWithBloodBaloons();
 		}
@@ -371,6 +373,27 @@ public class BulletMovement : MonoBehaviour
 		   }
 		   
 		   return false;
+	}
+	
+	// check whether bullet is colliding with a special enemy or the boss (body box as the zombies)
+	void CheckCollisionWithSplVillians()
+	{
+		foreach (GameObject Obj in GameObject.FindGameObjectsWithTag(Tags.villian))
+		{
+			if(new Bounds(Obj.transform.position + AnimVillianMidPoint, AnimVillianCollExts).Contains(transform.position))
+			{
+				if(Obj.GetComponent<VilControlScriptSpl>() != null)
+				{
+					Obj.GetComponent<VilControlScriptSpl>().ReduceHealth(CalculateDamage());
+				}
+				else
+				{
+					Obj.GetComponent<VillControlScriptBoss>().ReduceHealth(CalculateDamage());
+				}
+				
+				Destroy(gameObject);					// bullet gets destroyed after collision
+			}
+		}
 	}
 	
 	// check whether bullet is colliding with an extended bomb

@@ -844,6 +844,13 @@ public class GameControllerMaster : MonoBehaviour
 		PlayerPrefs.SetInt(HashIDs.LevelEndScoreStr, Score);
 		PlayerPrefs.SetInt(HashIDs.TotalZombiesKilledStr, TotalZombiesKilled);
 		
+		// The walking hero carries no PlayerControllerNew: its level keeps the saved gear.
+		if (localPlayerController == null)
+		{
+			PlayerPrefs.Save();
+			return;
+		}
+		
 		// bool.ToString writes "True" or "False", and whatever reads these keys back must parse
 		// that form. Each gear array needs at least three entries.
 		PlayerPrefs.SetString(HashIDs.IsGun1BoughtStr, localPlayerController.IsBoughtGuns[0].ToString());

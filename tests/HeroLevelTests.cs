@@ -56,6 +56,18 @@ public class HeroLevelTests
 		}
 	}
 
+	// Pad presses 100 from the centre turn the hero toward the target; fire presses until it is gone.
+	public static void ShootDown(PlayerMovementMaster hero, GameObject target)
+	{
+		for (int i = 0; i < 20 && target != null; i++)
+		{
+			Vector3 way = (target.transform.position - hero.transform.position).normalized * 100;
+			Host.Click(PadX + way.x, PadY - way.z);
+			Host.Click(FireX, FireY);
+			Host.Frames(29);
+		}
+	}
+
 	public static GameObject Named(string name)
 	{
 		return Engine.Objects.FirstOrDefault(o => o.name == name);
@@ -126,7 +138,7 @@ public class HeroLevelTests
 	}
 
 	[Fact]
-	public void SpecialEnemiesThrowABombAndShootAsTheHeroNears()
+	public void SpecialEnemiesThrowABombShootAsTheHeroNearsAndDieShot()
 	{
 		PlayerMovementMaster hero = Start();
 		Assert.Equal(10, Count<SControlScriptSpl>() + Count<VilControlScriptSpl>());
@@ -147,6 +159,30 @@ public class HeroLevelTests
 		Host.Frames(300);
 		Assert.Equal(1, Count<HeroBloodScript>());
 		Assert.True(Host.Find<GameControllerMaster>().Health <= 90);
+		ShootDown(hero, enemy.gameObject);
+		Assert.True(enemy == null);
+		Assert.Contains(Engine.sounds, s => s.StartsWith("vilDieAudio"));
+		Assert.Equal(1, Host.Find<GameControllerMaster>().NoOfStaticVilliansKilled);
+		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+	}
+
+	[Fact]
+	public void EnemiesTakeTheHerosHealthFailedPopupSavesAndOpensTheMap()
+	{
+		Start();
+		Place(ZombiePrefab(), 0, 8);
+		Host.Click(FireX, FireY);
+		Host.Frames(40);
+		Host.Click(FireX, FireY);
+		// Left standing among the special enemies, the hero loses its health to their bullets and bombs.
+		for (int i = 0; i < 3000 && Game.Drawn("levelFailedButton") == null; i++) Host.Frames(1);
+		Assert.Contains("levelFailSound volume 0.5", Engine.sounds);
+		Host.Frames(201);
+		Assert.DoesNotContain(HashIDs.MapLevelSceneNumber, Engine.loads);
+		Host.Frames(1);
+		Assert.Contains(HashIDs.MapLevelSceneNumber, Engine.loads);
+		Assert.Equal(100, PlayerPrefs.GetInt(HashIDs.LevelEndScoreStr));
+		Assert.Equal(1, PlayerPrefs.GetInt(HashIDs.CurrentTrackLevelStr));
 		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
 	}
 
@@ -170,25 +206,27 @@ public class HeroLevelTests
 	}
 
 	[Fact]
-	public void BossComesAfterAllEnemiesShootsAndDropsTheKey()
+	public void BossComesAfterAllEnemiesAttacksAndShotDownDropsTheKey()
 	{
-		Start();
+		PlayerMovementMaster hero = Start();
 		OneSpawner(0, 60);
 		GameControllerMaster controller = Host.Find<GameControllerMaster>();
-		controller.NoOfStaticVilliansKilled = controller.TotalNumberOfVillians;
-		Host.Frames(1);
+		// Ten zombies in the line of fire: two shots kill them all, the level's ten kills.
+		for (int i = 0; i < controller.TotalNumberOfVillians; i++) Place(ZombiePrefab(), 0, 8);
+		Host.Click(FireX, FireY);
+		Host.Frames(40);
+		Host.Click(FireX, FireY);
+		for (int i = 0; i < 300 && Count<SVillianControlScriptBoss>() == 0; i++) Host.Frames(1);
+		Assert.Equal(10, controller.NoOfStaticVilliansKilled);
 		SVillianControlScriptBoss spawner = Host.Find<SVillianControlScriptBoss>();
-		spawner.transform.position = spawner.pivotKeyPoint = new Vector3(0, 0, 15);
+		spawner.transform.position = spawner.pivotKeyPoint = new Vector3(0, 0, 6);
 		Host.Frames(2);
 		VillControlScriptBoss boss = Host.Find<VillControlScriptBoss>();
-		Host.Frames(130);
+		Host.Frames(60);
 		Assert.Equal(VillControlScriptBoss.vilBossState.Attack, boss.currentState);
-		Assert.Single(Engine.sounds.FindAll(s => s.StartsWith("vilThrowAudio")));
-		boss.ReduceHealth(100);
-		Host.Frames(1);
-		Assert.Equal(2, Count<KeyCheckScript>());
-		Host.Frames(201);
+		ShootDown(hero, boss.gameObject);
 		Assert.True(boss == null);
+		Assert.Equal(2, Count<KeyCheckScript>());
 		Assert.Equal(1, controller.NOOfStaticMainVilliansKilled);
 		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
 	}

@@ -193,24 +193,6 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void NoHealthShowsTheFailedPopupSavesAndOpensTheMap()
-	{
-		GameControllerMaster gc = Level();
-		Host.Frames(1);
-		gc.Score = 500;
-		gc.ReduceHealth(60);
-		gc.ReduceHealth(60);
-		Host.Frames(1);
-		Assert.NotNull(Game.Drawn("levelFailedButton"));
-		Assert.Contains("levelFailSound volume 0.5", Engine.sounds);
-		Host.Frames(200);
-		Assert.Equal(500, PlayerPrefs.GetInt(HashIDs.LevelEndScoreStr));
-		Assert.Equal(1, PlayerPrefs.GetInt(HashIDs.CurrentTrackLevelStr));
-		Host.Frames(1);
-		Assert.True(MapOpened());
-	}
-
-	[Fact]
 	public void TimerCountsDownAndTimeOverEndsTheLevel()
 	{
 		Level(2);
