@@ -34,34 +34,43 @@ public static class Host
 		return Engine.Objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
 	}
 
+	const string Help = "commands: click X Y | touch X Y [Began|Moved|Stationary|Ended] | key KEYCODE | type TEXT | frames N | scene N | prefs | objects | help | quit";
+
 	// Runs one command of the start's language; returns false for quit.
 	public static bool Run(string line)
 	{
 		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return true;
-		switch (words[0])
+		try
 		{
-			case "click": Click(float.Parse(words[1]), float.Parse(words[2])); break;
-			case "touch":
-				Engine.AddTouch(float.Parse(words[1]), float.Parse(words[2]), Enum.Parse<TouchPhase>(words.Length > 3 ? words[3] : "Began", true));
-				Engine.Frame();
-				break;
-			case "key": Engine.Key(Enum.Parse<KeyCode>(words[1], true)); Engine.Frame(); break;
-			case "type":
-				if (TouchScreenKeyboard.current == null) Console.WriteLine("no keyboard is open");
-				else { TouchScreenKeyboard.current.Close(string.Join(" ", words.Skip(1))); Engine.Frame(); }
-				break;
-			case "frames": Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
-			case "scene": Engine.LoadScene(int.Parse(words[1])); Engine.Frame(); break;
-			case "prefs": foreach (string l in PlayerPrefs.Lines()) Console.WriteLine(l.Substring(l.IndexOf('\t') + 1)); return true;
-			case "objects":
-				foreach (GameObject o in Engine.Objects)
-					Console.WriteLine(o.name + " [" + o.tag + "] " + o.transform.position + " " + string.Join(", ", o.GetComponentsInChildren<Component>().Skip(1).Select(c => c.GetType().Name)));
-				return true;
-			case "quit": return false;
-			default:
-				Console.WriteLine("commands: click X Y | touch X Y [Began|Moved|Stationary|Ended] | key KEYCODE | type TEXT | frames N | scene N | prefs | objects | help | quit");
-				return true;
+			switch (words[0])
+			{
+				case "click": Click(float.Parse(words[1]), float.Parse(words[2])); break;
+				case "touch":
+					Engine.AddTouch(float.Parse(words[1]), float.Parse(words[2]), Enum.Parse<TouchPhase>(words.Length > 3 ? words[3] : "Began", true));
+					Engine.Frame();
+					break;
+				case "key": Engine.Key(Enum.Parse<KeyCode>(words[1], true)); Engine.Frame(); break;
+				case "type":
+					if (TouchScreenKeyboard.current == null) Console.WriteLine("no keyboard is open");
+					else { TouchScreenKeyboard.current.Close(string.Join(" ", words.Skip(1))); Engine.Frame(); }
+					break;
+				case "frames": Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
+				case "scene": Engine.LoadScene(int.Parse(words[1])); Engine.Frame(); break;
+				case "prefs": foreach (string l in PlayerPrefs.Lines()) Console.WriteLine(l.Substring(l.IndexOf('\t') + 1)); return true;
+				case "objects":
+					foreach (GameObject o in Engine.Objects)
+						Console.WriteLine(o.name + " [" + o.tag + "] " + o.transform.position + " " + string.Join(", ", o.GetComponentsInChildren<Component>().Skip(1).Select(c => c.GetType().Name)));
+					return true;
+				case "quit": return false;
+				default: Console.WriteLine(Help); return true;
+			}
+		}
+		catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+		{
+			// A line that doesn't parse, such as a missing number or an unknown key name.
+			Console.WriteLine(Help);
+			return true;
 		}
 		Print();
 		return true;

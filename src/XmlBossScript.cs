@@ -40,11 +40,6 @@ public class XmlBossScript : MonoBehaviour
 
 		int localCurrentLevel = PlayerPrefs.GetInt(HashIDs.CurrentTrackLevelStr);
 		TextAsset levelFile = (TextAsset)Resources.Load("Levels/Level" + localCurrentLevel, typeof(TextAsset));
-		if (levelFile == null)
-		{
-			Debug.Log("Could not find level file");
-			return;
-		}
 
 		LevelInfo levelInfo = (LevelInfo)new XmlSerializer(typeof(LevelInfo)).Deserialize(new StringReader(levelFile.text));
 		BasicSet basicSet = levelInfo.basicSetOne;

@@ -253,54 +253,48 @@ public class HeroLevelTests
 	[Fact]
 	public void OutsideBombComesAndGoesWhenBlastedABlastedBalloonLeavesABurningPool()
 	{
-		Start();
+		PlayerMovementMaster hero = Start();
 		OneSpawner(-60, 60);
-		Host.Frames(697);
-		Assert.Equal(0, Count<ExtBomb1Script>());
-		Host.Frames(1);
-		ExtBomb1Script bomb = Host.Find<ExtBomb1Script>();
-		Assert.Equal(1f, bomb.transform.position.y);
-		Assert.InRange(Vector3.Distance(bomb.transform.position, new Vector3(0, 1, 0)), 0f, 30f);
-		bomb.IsExtBombBlasted = true;
-		Host.Frames(1);
-		Assert.True(bomb == null);
-		// A hero's bullet blasts the balloon.
+		// The hero's bullets blast the balloon, then the bomb.
 		BloodBaloonScript balloon = Host.Find<BloodBaloonScript>();
-		PlayerMovementMaster hero = Host.Find<PlayerMovementMaster>();
-		hero.transform.position = new Vector3(-20, 0, -10);
-		hero.transform.rotation = Quaternion.Euler(0, 180, 0);
-		Host.Click(1775, 775);
-		Host.Frames(150);
+		ShootDown(hero, balloon.gameObject);
 		Assert.True(balloon == null);
 		VilControllerScript zombie = Place(ZombiePrefab(), -20, -20).GetComponent<VilControllerScript>();
 		Host.Frames(1);
 		Assert.Equal(new Vector3(-20, 3, -20), Host.Find<BloodPoolScript>().transform.position);
 		Assert.True(zombie.IsVillanBurned);
+		for (int i = 0; i < 701 && Count<ExtBomb1Script>() == 0; i++) Host.Frames(1);
+		ExtBomb1Script bomb = Host.Find<ExtBomb1Script>();
+		Assert.Equal(1f, bomb.transform.position.y);
+		Assert.InRange(Vector3.Distance(bomb.transform.position, new Vector3(0, 1, 0)), 0f, 30f);
+		WalkTo(hero, bomb.transform.position.x, bomb.transform.position.z, 10);
+		ShootDown(hero, bomb.gameObject);
+		Assert.True(bomb == null);
 	}
 
 	[Fact]
-	public void HelicopterFliesToItsTargetAndBackTheOrbHeals()
+	public void HelicopterFliesToItsTargetAndHoversTheOrbHeals()
 	{
 		PlayerMovementMaster hero = Start();
-		OneSpawner(-60, 60);
 		HeliControlScript heli = Host.Find<HeliControlScript>();
 		Transform prop = Host.Find<MainPropellerScript>().transform;
-		Host.Frames(420);
+		// Three thrown bombs take 75 of the hero's health.
+		for (int i = 0; i < 3; i++)
+		{
+			OneSpawner(0, 32);
+			Host.Frames(93);
+		}
+		OneSpawner(-60, 60);
+		GameControllerMaster controller = Host.Find<GameControllerMaster>();
+		Assert.Equal(25, controller.Health);
+		Host.Frames(150);
 		Assert.True(heli.IsReachedPickupPoint);
 		Assert.Equal(heli.targetPosition, heli.transform.position);
 		Assert.InRange(Vector3.Distance(prop.position, heli.transform.position), 0f, 0.01f);
-		heli.IsGoinToPickup = false;
-		Host.Frames(410);
-		Assert.True(heli != null);
-		Host.Frames(10);
-		Assert.True(heli == null);
-		Assert.True(prop == null);
 
-		GameControllerMaster controller = Host.Find<GameControllerMaster>();
-		controller.ReduceHealth(60);
 		GameObject orb = Named("HealthOrb");
 		WalkTo(hero, orb.transform.position.x, orb.transform.position.z, 0.5f);
 		Assert.True(orb == null);
-		Assert.Equal(90, controller.Health);
+		Assert.Equal(75, controller.Health);
 	}
 }

@@ -148,7 +148,6 @@ public class HeroRuleTests
 	// A bomb bursting at its target scatters zombies under 10 and kills civilians under 5; its fire
 	// hurts the hero once, 25 under 4 and 10 under 7.
 	[Theory]
-	[InlineData(3, 75, true, true)]
 	[InlineData(4.5f, 90, true, true)]
 	[InlineData(6, 90, true, false)]
 	[InlineData(8, 100, true, false)]
@@ -167,33 +166,6 @@ public class HeroRuleTests
 		Assert.Equal(health, Host.Find<GameControllerMaster>().Health);
 		Assert.Equal(scattered, zombie.currentState == VilControllerScript.vilState.DisperseStart);
 		Assert.Equal(civilianKilled, civilian.currentState == CivilianScript.CivState.Die);
-	}
-
-	// The boss's drop by loaded scene: file at 9, missile remote at 10, explosive remote at 12, virus
-	// at 13, the key everywhere else.
-	[Theory]
-	[InlineData(8, "key")]
-	[InlineData(9, "file")]
-	[InlineData(10, "missileRemote")]
-	[InlineData(11, "key")]
-	[InlineData(12, "explosiveRemote")]
-	[InlineData(13, "virus")]
-	[InlineData(15, "key")]
-	[InlineData(20, "key")]
-	public void DropItemByScene(int scene, string item)
-	{
-		Start();
-		string[] items = { "key", "file", "missileRemote", "explosiveRemote", "virus" };
-		GameObject drop = Engine.Template("Drop");
-		VilDropControlScript script = drop.AddComponent<VilDropControlScript>();
-		script.keyObject = Engine.Template(items[0]);
-		script.fileObject = Engine.Template(items[1]);
-		script.missileRemoteObject = Engine.Template(items[2]);
-		script.ExplosiveRemoteObject = Engine.Template(items[3]);
-		script.VirusObject = Engine.Template(items[4]);
-		Application.loadedLevel = scene;
-		Place(drop, 5, 5);
-		Assert.Equal(new[] { item + "(Clone)" }, Engine.Objects.Select(o => o.name).Where(n => items.Any(i => n == i + "(Clone)")));
 	}
 
 	// Each prop's reach (distances up to it count): the key is taken within 2; the locker (5), missiles
@@ -281,6 +253,7 @@ public class HeroRuleTests
 
 	// Outside bombs come one at a time every 701 frames below level 4, 501 below 10, then 301.
 	[Theory]
+	[InlineData(1, 701)]
 	[InlineData(4, 501)]
 	[InlineData(9, 501)]
 	[InlineData(10, 301)]

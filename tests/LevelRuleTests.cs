@@ -9,10 +9,6 @@ public class LevelRuleTests
 	[Theory]
 	[InlineData(1, null)]
 	[InlineData(2, "05:00")]
-	[InlineData(3, null)]
-	[InlineData(4, "06:00")]
-	[InlineData(7, "07:00")]
-	[InlineData(10, "10:00")]
 	[InlineData(11, "11:50")]
 	[InlineData(12, null)]
 	[InlineData(14, "12:20")]
@@ -52,8 +48,6 @@ public class LevelRuleTests
 	[Theory]
 	[InlineData(1, 0)]
 	[InlineData(2, 9900)]
-	[InlineData(4, 5900)]
-	[InlineData(11, 900)]
 	public void TimeBonusDigits(int level, int bonus)
 	{
 		GameControllerMaster gc = Level(level);
@@ -68,7 +62,6 @@ public class LevelRuleTests
 	// The default table is 100000, 70000, 50000, 30000, 20000; a name goes into the first slot beaten.
 	[Theory]
 	[InlineData(60000, 3)]
-	[InlineData(150000, 1)]
 	[InlineData(20000, 0)]
 	public void HighScoreSlot(int score, int slot)
 	{

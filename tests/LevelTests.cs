@@ -65,7 +65,12 @@ public class LevelTests
 	{
 		GameControllerMaster gc = Level(3);
 		Host.Frames(1);
-		Assert.Equal(14, Host.Find<XmlBossScript>().NoOfEnemiesPresent);
+		XmlBossScript levelData = Host.Find<XmlBossScript>();
+		Assert.Equal(14, levelData.NoOfEnemiesPresent);
+		Assert.Equal(new[] { -55f, 55f, -55f, 55f }, new[] { levelData.PlayerPosMinX, levelData.PlayerPosMaxX, levelData.PlayerPosMinY, levelData.PlayerPosMaxY });
+		Assert.Equal(new[] { true, false, false, true }, levelData.lstSingleBirthFlags);
+		Assert.Equal(new Vector3(44, 0, 44), levelData.lstLevelBlockVectors[1]);
+		Assert.Equal(new Vector3(35, 0, 10), levelData.GameCageLocation);
 		Assert.True(gc.IsFirstInfoGotLoaded);
 		Assert.Equal(14, gc.TotalNumberOfVillians);
 		Assert.False(gc.IsTimerPresentForThisLevel);

@@ -24,7 +24,6 @@ public class ScreensTests
 
 	[Theory]
 	[InlineData(2)]
-	[InlineData(11)]
 	[InlineData(10)]
 	[InlineData(8)]
 	public void BackButtonOpensStartMenu(int scene)

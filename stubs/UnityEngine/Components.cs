@@ -82,12 +82,7 @@ namespace UnityEngine
 
 	public class Texture : Object { }
 	public class Texture2D : Texture { }
-	public class RenderTexture : Texture
-	{
-		// What the last Blit into this texture showed: the source image and the material it went through.
-		public Texture source;
-		public Material passedThrough;
-	}
+	public class RenderTexture : Texture { }
 	public class Font : Object { }
 	public class AudioClip : Object { }
 	public class TextAsset : Object
@@ -100,8 +95,6 @@ namespace UnityEngine
 		public static readonly List<string> blits = new List<string>();
 		public static void Blit(RenderTexture source, RenderTexture dest, Material mat)
 		{
-			dest.source = source;
-			dest.passedThrough = mat;
 			blits.Add(source.name + " -> " + mat.name + " -> " + dest.name);
 		}
 	}
