@@ -178,9 +178,9 @@ public class HeroLevelTests
 		for (int i = 0; i < 3000 && Game.Drawn("levelFailedButton") == null; i++) Host.Frames(1);
 		Assert.Contains("levelFailSound volume 0.5", Engine.sounds);
 		Host.Frames(201);
-		Assert.DoesNotContain(HashIDs.MapLevelSceneNumber, Engine.loads);
+		Assert.False(LevelTests.MapOpened());
 		Host.Frames(1);
-		Assert.Contains(HashIDs.MapLevelSceneNumber, Engine.loads);
+		Assert.True(LevelTests.MapOpened());
 		Assert.Equal(100, PlayerPrefs.GetInt(HashIDs.LevelEndScoreStr));
 		Assert.Equal(1, PlayerPrefs.GetInt(HashIDs.CurrentTrackLevelStr));
 		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
