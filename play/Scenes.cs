@@ -102,8 +102,9 @@ public static class Scenes
 		Make("Civilian", Tags.animcivilian, typeof(CivilianScript), typeof(Animator)).transform.position = new Vector3(10, 56, 4);
 	}
 
-	// Scene 15, the hero level (the walking game). The hero starts at the origin facing +z; props stand
-	// around it, the cage at the level files' cage place, the locker at their prop place.
+	// Scene 15, the hero level (the walking game). The hero is made at the origin facing +z, then stands
+	// at the level file's start place that the controller draws; props stand around it, the cage at the
+	// level files' cage place, the locker at their prop place.
 	static void HeroLevel()
 	{
 		GameObject controller = Make("GameController", Tags.gameController, typeof(GameControllerMaster), typeof(HashIDs),

@@ -495,6 +495,7 @@ public class GameControllerMaster : MonoBehaviour
 		{
 			PlayerPositions[0] = localXmlBoxxScript.PlayerStartPosition1;
 			PlayerPositions[1] = localXmlBoxxScript.PlayerStartPosition2;
+			localPlayer.transform.position = PlayerPositions[PlayerPositionSelect];
 
 			freeSpace1Min = localXmlBoxxScript.ArenaFreeSpace1Min;
 			freeSpace1Max = localXmlBoxxScript.ArenaFreeSpace1Max;
@@ -634,7 +635,7 @@ public class GameControllerMaster : MonoBehaviour
 	{
 		// >= means the first death ends the level when one civilian is present, the value set once
 		// the level data loads. The flag latches, so the counter is reset once.
-		if (NoOfCiviliansDiedInThisLevel >= NoOfCiviliansPresentInThisLevel && !IsAllCiviliansLost)
+		if (IsFirstInfoGotLoaded && NoOfCiviliansDiedInThisLevel >= NoOfCiviliansPresentInThisLevel && !IsAllCiviliansLost)
 		{
 			IsAllCiviliansLost = true;
 			CivilianDiedCounter = 0;
@@ -902,7 +903,7 @@ public class GameControllerMaster : MonoBehaviour
 
 	bool CheckWhetherStaticVilliansKilled()
 	{
-		if (NoOfStaticVilliansKilled >= TotalNumberOfVillians)
+		if (IsFirstInfoGotLoaded && NoOfStaticVilliansKilled >= TotalNumberOfVillians)
 		{
 			return true;
 		}

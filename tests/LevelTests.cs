@@ -78,6 +78,10 @@ public class LevelTests
 		Assert.Equal("\"0\"", Box(340, 140));
 		Assert.Equal("\"3\"", Box(340, 220));
 		Assert.Empty(Engine.log);
+		// The player stands at the start place the level file gives and this draw picks, its second.
+		Level(3, () => Random.InitState(3));
+		Host.Frames(1);
+		Assert.Equal(new Vector3(0, 0, -10), Host.Find<PlayerControllerNew>().transform.position);
 	}
 
 	[Fact]
