@@ -361,6 +361,7 @@ public class PlayerControllerNew : MonoBehaviour {
 				}else
 				{
 					currentGunNumber = 0;
+					TotalAvailNumOfBullets = CurrentBullets[currentGunNumber];
 					if(Catridges[0]>0)
 					{
 						if(CurrentBullets[currentGunNumber]<=0)

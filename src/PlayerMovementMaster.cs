@@ -561,6 +561,7 @@ public class PlayerMovementMaster : MonoBehaviour {
             else
             {
                 currentGunNumber = HashIDs.Gun1Number;
+                TotalAvailNumOfBullets = CurrentBullets[currentGunNumber];
                 if (Catridges[currentGunNumber] > 0)
                 {
                     if (CurrentBullets[currentGunNumber] <= 0)

@@ -116,6 +116,12 @@ public class HeroLevelTests
 		Assert.NotNull(Game.Drawn("\"6/6\""));
 		Assert.NotNull(Game.Drawn("\"18\""));
 		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+		// Rounds left in the magazine fire though no clip is left.
+		Start(() => { PlayerPrefs.SetInt(HashIDs.Gun1ClipsStr, 0); PlayerPrefs.SetInt(HashIDs.Gun1LeftBulletsStr, 3); });
+		Host.Click(FireX, FireY);
+		Host.Frames(1);
+		Assert.Equal(1, Count<BulletMovement>());
+		Assert.NotNull(Game.Drawn("\"2/6\""));
 	}
 
 	[Fact]

@@ -118,6 +118,13 @@ public class LevelTests
 		Assert.Equal("\"4/4\"", Box(1630, 610));
 		Assert.Equal("\"18\"", Box(1510, 610));
 		Assert.Equal(4, Engine.sounds.Count(s => s.StartsWith("gunAudio1")));
+		// Rounds left in the magazine fire though no clip is left.
+		Level(1, () => { PlayerPrefs.SetInt(HashIDs.Gun1ClipsStr, 0); PlayerPrefs.SetInt(HashIDs.Gun1LeftBulletsStr, 3); });
+		Host.Frames(30);
+		Host.Click(1600, 850);
+		Host.Frames(1);
+		Assert.Equal(1, Count("Bullet(Clone)"));
+		Assert.Equal("\"2/4\"", Box(1630, 610));
 	}
 
 	[Fact]
