@@ -885,6 +885,9 @@ public class PlayerMovementMaster : MonoBehaviour {
     {
       
         Vector3 target = (lookTowardsVec - transform.position);
+        // At the point itself there is no direction to face, so the hero keeps its facing.
+        if (target == Vector3.zero)
+            return;
         Quaternion finalQuat = Quaternion.LookRotation(target, Vector3.up);
         Quaternion rotationDirection = Quaternion.Lerp(transform.rotation, finalQuat, 2.0f * Time.deltaTime);
         Vector3 rotationDirectionEuler = rotationDirection.eulerAngles;

@@ -93,6 +93,11 @@ public class HeroLevelTests
 		Assert.Equal(stop.x, camera.x, 3);
 		Assert.Equal(stop.z, camera.z, 3);
 		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
+		// Stopped short of the civilian at (-10, 0, 10), the hero keeps facing it.
+		WalkTo(hero, -10, 10, 2);
+		Vector3 facing = hero.transform.forward;
+		Host.Frames(60);
+		Assert.Equal(facing, hero.transform.forward);
 	}
 
 	[Fact]
