@@ -617,9 +617,10 @@ public class PlayerMovementMaster : MonoBehaviour {
                 anim.SetFloat(hash.speedFloat, PlayerSpeed);
 
                 newDestinationPoint = Vector3.MoveTowards(transform.position, moveToDestinationPoint, PlayerSpeed * Time.deltaTime);
+                lastSafePosition = transform.position;
 
-                // A step into a civilian's box is refused. The hero goes back to the last accepted
-                // position, the destination is pulled onto it, and walking stops.
+                // A step into a civilian's box is refused. The hero stays where the step began, the
+                // destination is pulled onto it, and walking stops.
                 if (CheckObstructionsAccordinToLevels(newDestinationPoint))
                 {
                     // Height is forced to 0 so the hero stays on the ground plane. Civilian boxes
