@@ -326,6 +326,7 @@ public class PlayerControllerNew : MonoBehaviour {
 	{
 		if(!IsGunSelectionDone)
 		{
+			int lastGunNumber = currentGunNumber;
 			// Prefers the highest bought gun with a spare cartridge; gun 0 is chosen last even
 			// with no cartridges.
 			if(IsBoughtGuns[2]&&(Catridges[2]>0))
@@ -377,8 +378,12 @@ public class PlayerControllerNew : MonoBehaviour {
 				}
 			}
 			
-			gameCamera.GetComponent<CameraControlScriptNew>().IsZoomButtonSelected = true;
-			gameCamera.GetComponent<CameraControlScriptNew>().ZoomValue = 1;
+			// Zoom goes back to 1 when a gun is taken up; a rerun that finds the same empty gun keeps it.
+			if(currentGunNumber != lastGunNumber || TotalAvailNumOfBullets > 0)
+			{
+				gameCamera.GetComponent<CameraControlScriptNew>().IsZoomButtonSelected = true;
+				gameCamera.GetComponent<CameraControlScriptNew>().ZoomValue = 1;
+			}
 			IsGunSelectionDone = true;
 		}
 		
