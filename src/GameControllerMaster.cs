@@ -294,7 +294,7 @@ public class GameControllerMaster : MonoBehaviour
 		PlayerPositionSelect = Random.Range(0, 2);
 		localPlayer.transform.position = PlayerPositions[PlayerPositionSelect];
 
-		oneFont = (Font)Resources.Load("AERO.ttf", typeof(Font));
+		oneFont = (Font)Resources.Load("AERO", typeof(Font));
 
 		customStyle = new GUIStyle();
 		customStyle.font = oneFont;

@@ -82,7 +82,7 @@ public class PlayerControllerNew : MonoBehaviour {
 	
 	// Use this for initialization
 	void Awake () {
-		oneFont = (Font) Resources.Load("AERO.ttf",typeof(Font));
+		oneFont = (Font) Resources.Load("AERO",typeof(Font));
 		customTextStyle1 = new GUIStyle();
 		customTextStyle1.font = oneFont;
 		customTextStyle1.fontStyle = FontStyle.Bold;

@@ -219,7 +219,7 @@ public class PlayerMovementMaster : MonoBehaviour {
 
         NoOfScopeCellsPresent = PlayerPrefs.GetInt(HashIDs.ScopeCellsNumber);
 
-        oneFont = (Font)Resources.Load("AERO.ttf", typeof(Font));
+        oneFont = (Font)Resources.Load("AERO", typeof(Font));
         customTextStyle1 = new GUIStyle();
         customTextStyle1.font = oneFont;
         customTextStyle1.normal.textColor = Color.yellow;
