@@ -645,7 +645,7 @@ public class GameControllerMaster : MonoBehaviour
 	/// <summary>
 	/// The IsAllLevelTasksAreDone latch makes this run once per level. currentlevelNumber moves to
 	/// the next level right away, so MakeLevelOver stores the next level and OnGUI shows
-	/// currentlevelNumber-1. Only task 1 decides success here.
+	/// currentlevelNumber-1, or 30 once the count has wrapped. Only task 1 decides success here.
 	/// </summary>
 	void CheckAllTheTasksAreDone()
 	{
@@ -1083,7 +1083,7 @@ public class GameControllerMaster : MonoBehaviour
 		}
 		else
 		{
-			GUI.Box(levelTxtRect, (currentlevelNumber-1).ToString(), customStyle);
+			GUI.Box(levelTxtRect, (IsAllLevelsAreCompleted ? 30 : currentlevelNumber-1).ToString(), customStyle);
 		}
 		
 		
