@@ -19,9 +19,10 @@ public class EnvironmentControlScript : MonoBehaviour {
 
 			private void GenerateEnvironment()
 			{
-					// Odd levels get environ1 and even levels get environ2. Cases 1 to 10 list
-					// them, and the default applies the same parity beyond. A missing level key
-					// reads as 0, which takes environ2.
+					// Cases 1 to 10 follow the zombie routes' level table: levels 1, 2, 5, 7 and 9
+					// get environ1, levels 3, 4, 6, 8 and 10 environ2. Beyond 10 odd levels get
+					// environ1 and even levels environ2. A missing level key reads as 0, which takes
+					// environ2.
 					switch(currentLevelNumber)
 					{
 						case 1:
