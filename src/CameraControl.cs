@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Overhead camera placed above a fixed point at the origin: it starts at height 250, sinks to 190,
-/// and when zoomOutOnce is set it climbs to 60 before sinking to 190 again.
+/// Overhead camera placed above a fixed point at the origin: it starts at height 250 and sinks to 190;
+/// zoomOutOnce climbs toward 60 only from below it, so from these heights the zoom ends at once.
 /// </summary>
 public class CameraControl : MonoBehaviour 
 {
@@ -56,12 +56,10 @@ public class CameraControl : MonoBehaviour
 			// Position the camera farther apart till a certain height
 			if(cameraHeight.y < cameraMiddleHeight.y)
 			{
-				// From any height above 60 the rise does nothing, and the stop test below ends the
-				// zoom only within 0.3 of 60, so the zoom state can stay stuck.
 				cameraHeight = cameraHeight + cameraHeightRiseVec;
 			}
-			// Stop it
-			if(Mathf.Abs(cameraHeight.y - cameraMiddleHeight.y)<0.3f)
+			// Stop it at the focussing height or above it
+			if(cameraHeight.y > cameraMiddleHeight.y - 0.3f)
 			{
 				IsZoomCanStart =  false;
 				IsZoomEnded = true;

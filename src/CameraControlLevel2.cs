@@ -61,7 +61,7 @@ public class CameraControlLevel2 : MonoBehaviour
 			zoomOutOnce = false;
 		}
 		
-		if(IsZoomCanStart)
+		if(IsZoomCanStart && !localGameControllerMaster.IsGamePaused)
 		{
 			// Position the camera farther apart till a certain height
 			if(cameraHeight.y < cameraMiddleHeight.y)
@@ -79,7 +79,7 @@ public class CameraControlLevel2 : MonoBehaviour
 
 		}
 		
-		if(IsZoomEnded)
+		if(IsZoomEnded && !localGameControllerMaster.IsGamePaused)
 		{
 			// Position the camera in a height till a certain height
 			if(cameraHeight.y > cameraFinalHeight.y)
@@ -91,7 +91,7 @@ public class CameraControlLevel2 : MonoBehaviour
 
         newPos = player.position + cameraHeight;
 		
-		// Only the move is skipped while paused; LookAt below still turns toward the player.
+		// The height holds and the move is skipped while paused; LookAt below still turns toward the player.
 		if(!localGameControllerMaster.IsGamePaused)
 		{
 			transform.position = newPos;
