@@ -172,7 +172,7 @@ public class CameraControlScriptNew : MonoBehaviour
 	/// </summary>
 	void Awake ()
 	{
-		oneFont = (Font)Resources.Load ("AERO.ttf", typeof(Font));	
+		oneFont = (Font)Resources.Load ("AERO", typeof(Font));	
 
 		customTextStyle1 = new GUIStyle ();
 		customTextStyle1.font = oneFont;
@@ -618,7 +618,7 @@ public class CameraControlScriptNew : MonoBehaviour
 		var corner0 = position + v3;
 		var corner2 = position - v3;
 		
-		var q = Quaternion.AngleAxis (1.57f, normal);
+		var q = Quaternion.AngleAxis (90f, normal);
 		v3 = q * v3;
 		var corner1 = position + v3;
 		var corner3 = position - v3;

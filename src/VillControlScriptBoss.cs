@@ -58,7 +58,7 @@ public class VillControlScriptBoss : MonoBehaviour {
 	
 	void Awake()
 	{
-		oneFont = (Font)Resources.Load("AERO.ttf", typeof(Font));
+		oneFont = (Font)Resources.Load("AERO", typeof(Font));
 		customStyle1 = new GUIStyle();
 		customStyle1.font = oneFont;
 		customStyle1.fontSize = 40;
