@@ -261,9 +261,10 @@ public class CameraControlScriptNew : MonoBehaviour
 			}
 
 			// On frame 102, stored1 holds that frame's look point and stored2 holds the one from
-			// frame 101. If they are equal, breathing is armed and the count restarts.
+			// frame 101. If they are equal, or only breathing moved it, breathing is armed and the
+			// count restarts.
 			if (counterForCameraLookoutChecking % 102 == 0) {
-				if (storedCameraLookout1 == storedCameraLookout2) {
+				if (storedCameraLookout1 == storedCameraLookout2 || IsBreathingAdjustmentReallyCanStart) {
 					IsCameraNotMovingAtAll = true;
 					counterForCameraLookoutChecking = 0;
 

@@ -87,7 +87,7 @@ public class LevelTests
 	[Fact]
 	public void ClicksMoveTheClampedAimWhileZoomAndSensitivityCycle()
 	{
-		Level();
+		Level(1, () => PlayerPrefs.SetString(HashIDs.IsBreathingEnabledStr, "True"));
 		Host.Click(960, 1080);
 		Assert.Equal(new Vector3(0, 37.3f, 0), Cam.cameraLookOut);
 		for (int i = 0; i < 30; i++) Host.Click(1340, 0);
@@ -101,6 +101,14 @@ public class LevelTests
 			Host.Click(150, 840);
 			Assert.Equal(zoom, Cam.ZoomValue);
 		}
+		// With breathing on, an aim held still sways about where it was held, and goes on swaying.
+		Aim(0, 40);
+		Host.Frames(350);
+		float y = Cam.cameraLookOut.y;
+		Host.Frames(1);
+		Assert.NotEqual(y, Cam.cameraLookOut.y);
+		Host.Frames(250);
+		Assert.InRange(Cam.cameraLookOut.y, 38.4f, 41.6f);
 	}
 
 	[Fact]
