@@ -445,16 +445,16 @@ public class VilControllerScript : MonoBehaviour {
 			
 			case vilState.DisperseStart:
 			
-				// The offset is normalised and then scaled by 4 to 7. The scaled vector itself is
-				// then used as the world target point. For example, an offset of (6, 0, 8) becomes
-				// (0.6, 0, 0.8), and a roll of 5 gives a target of (3, 0, 4).
+				// The offset is normalised, scaled by 4 to 7 and added to the enemy's position, so it
+				// is flung outward from the bomb. For example, an offset of (6, 0, 8) becomes
+				// (0.6, 0, 0.8), and a roll of 5 gives a target 5 units farther out.
 				disperVecPoint=transform.position-PlayerMovementMaster.BombExplodingPoint;
 			
 				float tempvalue=disperVecPoint.magnitude;
 			
 				disperVecPoint/=tempvalue;
 
-				disperVecPoint*=Random.Range(4, 8);
+				disperVecPoint=transform.position+disperVecPoint*Random.Range(4, 8);
 
 				anim.SetBool(hash.vilWalkingBool, false);
 				anim.SetBool(hash.vilAttackingBool, false);

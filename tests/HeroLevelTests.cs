@@ -202,6 +202,7 @@ public class HeroLevelTests
 	{
 		Start();
 		OneSpawner(0, 32);
+		VilControllerScript zombie = Place(ZombiePrefab(), 9, 0).GetComponent<VilControllerScript>();
 		Host.Frames(3);
 		BombControlObject bomb = Host.Find<BombControlObject>();
 		Assert.Equal(Vector3.zero, bomb.targetPosition);
@@ -211,6 +212,9 @@ public class HeroLevelTests
 		GameControllerMaster controller = Host.Find<GameControllerMaster>();
 		Assert.Equal(75, controller.Health);
 		Assert.Equal(1, Count<BombFireScript>());
+		// The zombie near the burst is flung out beyond its reach.
+		for (int i = 0; i < 100 && zombie.currentState != VilControllerScript.vilState.Die; i++) Host.Frames(1);
+		Assert.True(Vector3.Distance(zombie.transform.position, Vector3.zero) > 10);
 		Host.Frames(250);
 		Assert.Equal(0, Count<BombControlObject>() + Count<BombFireScript>());
 		Assert.Equal(75, controller.Health);
