@@ -110,8 +110,8 @@ public class VilControlScriptSpl : MonoBehaviour {
 		switch ( currentState ){
 			case vilState.Idle:
 			// The distance thresholds are nested: throw below 33, walk below 30, attack below 26.
-			// Several of them can fire in the same frame, and the last one that matches sets the
-			// state.
+			// The bomb goes first; after it, walk and attack can fire in the same frame, and the
+			// last one that matches sets the state.
 			if(distanceFromPlayer < 33 && !IsThrownTheBombOverAll){
 				anim.SetBool(hash.vilThrowingBool, true);
 				currentState = vilState.Throw;
@@ -121,7 +121,7 @@ public class VilControlScriptSpl : MonoBehaviour {
 				IsThrownTheBombOverAll = true;
 			}	
 			
-			if(distanceFromPlayer < 30 && !IsChasedPlayerOnce){
+			else if(distanceFromPlayer < 30 && !IsChasedPlayerOnce){
 				walkDestinationPoint = GetAVecInCircularDistance(pivotKeyPoint, 4);
 				anim.SetBool(hash.vilWalkingBool, true);
 				currentState = vilState.Walk;

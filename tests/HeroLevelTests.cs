@@ -104,6 +104,7 @@ public class HeroLevelTests
 	public void FireButtonShootsStraightAheadKillsAZombieAndReloads()
 	{
 		PlayerMovementMaster hero = Start();
+		OneSpawner(-60, 60);
 		VilControllerScript zombie = Place(ZombiePrefab(), 0, 8).GetComponent<VilControllerScript>();
 		Host.Click(FireX, FireY);
 		Host.Frames(1);
@@ -174,6 +175,10 @@ public class HeroLevelTests
 		Assert.True(enemy == null);
 		Assert.Contains(Engine.sounds, s => s.StartsWith("vilDieAudio"));
 		Assert.Equal(1, Host.Find<GameControllerMaster>().NoOfStaticVilliansKilled);
+		// One that comes up within 30 of the hero throws its bomb first too.
+		OneSpawner(hero.transform.position.x, hero.transform.position.z + 20);
+		Host.Frames(3);
+		Assert.Equal(1, Count<BombControlObject>());
 		Assert.Empty(Engine.log.FindAll(l => l.StartsWith("Exception")));
 	}
 

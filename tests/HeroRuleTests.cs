@@ -102,20 +102,22 @@ public class HeroRuleTests
 		return Engine.drawn.Single(r => r.rect.x == 0 && r.rect.y == 460).content.Trim('"');
 	}
 
-	// A special enemy's first look at the hero: under 33 it throws, under 30 it walks instead (the last
-	// match wins), under 26 it attacks; at 38 it turns back into a spawner and drops a bomb within 30.
+	// A special enemy's first look at the hero: under 33 it throws first; once the throw is over, under
+	// 30 it walks and under 26 it attacks; at 38 it turns back into a spawner and drops a bomb within 30.
 	[Theory]
-	[InlineData(34, VilControlScriptSpl.vilState.Idle)]
-	[InlineData(32, VilControlScriptSpl.vilState.Throw)]
-	[InlineData(29, VilControlScriptSpl.vilState.Walk)]
-	[InlineData(25, VilControlScriptSpl.vilState.Attack)]
-	public void SpecialEnemyDistanceThresholds(float distance, VilControlScriptSpl.vilState state)
+	[InlineData(34, VilControlScriptSpl.vilState.Idle, VilControlScriptSpl.vilState.Idle)]
+	[InlineData(32, VilControlScriptSpl.vilState.Throw, VilControlScriptSpl.vilState.Idle)]
+	[InlineData(29, VilControlScriptSpl.vilState.Throw, VilControlScriptSpl.vilState.Walk)]
+	[InlineData(25, VilControlScriptSpl.vilState.Throw, VilControlScriptSpl.vilState.Attack)]
+	public void SpecialEnemyDistanceThresholds(float distance, VilControlScriptSpl.vilState state, VilControlScriptSpl.vilState then)
 	{
 		Start();
 		GameObject enemy = Place(OneSpawner(0, 60).animVillian, 0, distance);
 		Host.Frames(2);
 		Assert.Equal(state, enemy.GetComponent<VilControlScriptSpl>().currentState);
 		Assert.Equal(state == VilControlScriptSpl.vilState.Throw ? 1 : 0, Count<BombControlObject>());
+		Host.Frames(50);
+		Assert.Equal(then, enemy.GetComponent<VilControlScriptSpl>().currentState);
 	}
 
 	[Fact]
