@@ -237,10 +237,12 @@ public class VilControlScriptSpl : MonoBehaviour {
 	}	
 	//----------------------------------------------------------------------------------------
 	public void ReduceHealth(int ReduceBy){
+		// A hit on an enemy already down to 0 replays nothing.
+		if(Health <= 0){
+			return;
+		}
 		Health -= ReduceBy;
-		// Health that lands exactly on 0 takes the hurt branch, but the Health <= 0 check in
-		// Update still puts the enemy into Die.
-		if(Health < 0){
+		if(Health <= 0){
 			Health = 0;
 
 			if(!IsDieExplosionIsOn){

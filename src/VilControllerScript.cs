@@ -970,6 +970,11 @@ public class VilControllerScript : MonoBehaviour {
 	
 	public void ReduceHealth(float ReduceBy, bool HasThisGuySufferedHS)
 	{
+		// A hit on an enemy already down to 0 changes nothing.
+		if(Health<=0)
+		{
+			return;
+		}
 		// Overwritten on every hit, so only the final blow decides the 300- or 100-point score in
 		// AddScore.
 		IsDiedOfHeadShot=HasThisGuySufferedHS;
@@ -979,8 +984,7 @@ public class VilControllerScript : MonoBehaviour {
 		{
 			if(Health<=0)
 			{
-				// Clamped at 0 so that Update's Health <= 0 check fires. Later hits still replay
-				// the death effects, because this method does not check the state.
+				// Clamped at 0 so that Update's Health <= 0 check fires.
 				Health=0;
 				
 				Instantiate(villianDieExplosion, transform.position+particlesOffset, transform.rotation);

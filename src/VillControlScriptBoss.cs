@@ -212,6 +212,10 @@ public class VillControlScriptBoss : MonoBehaviour {
 	/// </summary>
 	public void ReduceHealth(int ReduceBy)
 	{
+		if(Health <= 0)
+		{
+			return;
+		}
 		Health -= ReduceBy;
 		if(Health <= 0)
 		{
