@@ -244,14 +244,13 @@ public class BulletMovement : MonoBehaviour
 				// if the villian is not scheduled for death only then reduce the health
 				if((lstMyLocalVillians[i].GetComponent<VilControllerScript>().currentState) !=(VilControllerScript.vilState.Die)) 
 				{											
-					// The loop keeps going after Destroy, so one bullet can damage every zombie it
-					// overlaps in this frame.
 					lstMyLocalVillians[i].GetComponent<VilControllerScript>().ReduceHealth(DamageNumber, true);
 					// If villian is Headshotty, set the bonus checker flag to game_controller
 					bonusGameObjectControl.IsHeadShotHappened = true;
 					bonusGameObjectControl.NoOfHeadShots++;
 
 					Destroy(gameObject);					// bullet gets destroyed after collision
+					break;
 				}
 					
 			}
@@ -267,6 +266,7 @@ public class BulletMovement : MonoBehaviour
 					lstMyLocalVillians[i].GetComponent<VilControllerScript>().ReduceHealth(DamageNumber, false);	//No headshot, simple damage calc 
 																											
 					Destroy(gameObject);					// bullet gets destroyed after collision
+					break;
 				}
 				
 			}							
@@ -392,6 +392,7 @@ public class BulletMovement : MonoBehaviour
 				}
 				
 				Destroy(gameObject);					// bullet gets destroyed after collision
+				break;
 			}
 		}
 	}

@@ -228,14 +228,16 @@ public class HeroLevelTests
 	[Fact]
 	public void BossComesAfterAllEnemiesAttacksAndShotDownDropsTheKey()
 	{
-		PlayerMovementMaster hero = Start();
+		PlayerMovementMaster hero = Start(() => { PlayerPrefs.SetString(HashIDs.IsGun3BoughtStr, "True"); PlayerPrefs.SetInt(HashIDs.Gun3ClipsStr, 5); });
 		OneSpawner(0, 60);
 		GameControllerMaster controller = Host.Find<GameControllerMaster>();
-		// Ten zombies in the line of fire: two shots kill them all, the level's ten kills.
+		// Ten zombies in the line of fire: gun 3's two-bullet presses kill one each, the level's ten kills.
 		for (int i = 0; i < controller.TotalNumberOfVillians; i++) Place(ZombiePrefab(), 0, 8);
-		Host.Click(FireX, FireY);
-		Host.Frames(40);
-		Host.Click(FireX, FireY);
+		for (int i = 0; i < 10; i++)
+		{
+			Host.Click(FireX, FireY);
+			Host.Frames(21);
+		}
 		for (int i = 0; i < 300 && Count<SVillianControlScriptBoss>() == 0; i++) Host.Frames(1);
 		Assert.Equal(10, controller.NoOfStaticVilliansKilled);
 		SVillianControlScriptBoss spawner = Host.Find<SVillianControlScriptBoss>();
