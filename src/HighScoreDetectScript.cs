@@ -45,7 +45,7 @@ public class HighScoreDetectScript : MonoBehaviour {
 	
 	void Awake()
 	{
-		oneFont=Resources.Load("AERO.ttf",typeof(Font)) as Font;
+		oneFont=Resources.Load("AERO",typeof(Font)) as Font;
 		customTextStyle1=new GUIStyle();customTextStyle1.font=oneFont;
 		customTextStyle1.normal.textColor=Color.white;
 		customTextStyle1.fontStyle=FontStyle.Bold;
@@ -134,12 +134,17 @@ public class HighScoreDetectScript : MonoBehaviour {
 	{
 		// Reads the score again at save time, so points gained after detection count.
 		HighScoreDetected=localGameControllerMaster.Score;
-		// Takes the first slot, in table order, whose score the new one beats. It overwrites that
-		// slot in place: with 500, 400, 300, 200, 100 a score of 350 replaces the 300. On -10 the
-		// table is saved unchanged.
+		// Takes the first slot, in table order, whose score the new one beats, and moves the lower
+		// entries down one: with 500, 400, 300, 200, 100 a score of 350 goes in before the 300 and
+		// the 100 drops out. On -10 the table is saved unchanged.
 		int Moves=FindTheRightRecord();
 		if(Moves>=0 && Moves<=4)
 		{
+			for(int i=4;i>Moves;i--)
+			{
+				Scores[i]=Scores[i-1];
+				Names[i]=Names[i-1];
+			}
 			Scores[Moves]=HighScoreDetected;
 			Names[Moves]=NameString;
 		}

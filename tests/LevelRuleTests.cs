@@ -59,7 +59,8 @@ public class LevelRuleTests
 		Assert.Equal(bonus, gc.Score);
 	}
 
-	// The default table is 100000, 70000, 50000, 30000, 20000; a name goes into the first slot beaten.
+	// The default table is 100000, 70000, 50000, 30000, 20000; a name goes into the first slot beaten,
+	// the lower entries one down.
 	[Theory]
 	[InlineData(60000, 3)]
 	[InlineData(20000, 0)]
@@ -78,7 +79,7 @@ public class LevelRuleTests
 		}
 		string[] names = { "Skyler", "Warrior43", "Ocean16", "Soapy", "Wendy" };
 		for (int i = 1; i <= 5; i++)
-			Assert.Equal(i == slot ? "Ann" : names[i - 1], PlayerPrefs.GetString("TopScorerName" + i));
+			Assert.Equal(i == slot ? "Ann" : names[slot > 0 && i > slot ? i - 2 : i - 1], PlayerPrefs.GetString("TopScorerName" + i));
 		if (slot > 0) Assert.Equal(score, PlayerPrefs.GetInt("TopScore" + slot));
 	}
 

@@ -300,6 +300,19 @@ public class LevelTests
 		Assert.False(MapOpened());
 		Host.Frames(2);
 		Assert.True(MapOpened());
+
+		// A score between the second and third entries goes third and moves the lower ones down.
+		gc = Level();
+		Host.Frames(1);
+		gc.Score = 60000;
+		gc.NoOfStaticVilliansKilled = 10;
+		Host.Frames(1);
+		Host.Click(960, 600);
+		TouchScreenKeyboard.current.Close("Bo");
+		Host.Frames(1);
+		Assert.Equal("Bo", PlayerPrefs.GetString(HashIDs.TopScoreNameStr3));
+		Assert.Equal(50000, PlayerPrefs.GetInt(HashIDs.TopScoreStr4));
+		Assert.Equal("Soapy", PlayerPrefs.GetString(HashIDs.TopScoreNameStr5));
 	}
 
 	[Fact]
