@@ -129,11 +129,13 @@ public class BonusControlObject : MonoBehaviour {
 		if(IsHeadShotHappened)
 		{
 			headShotCounter++;
-			// A head-shot window lasts 151 Update frames, and closing it zeroes NoOfHeadShots.
+			// A head-shot window lasts 151 Update frames, and closing it zeroes NoOfHeadShots unless
+			// a double bonus still waits to pay for them.
 			if(headShotCounter%151==0)
 			{
 				IsHeadShotHappened=false;
-				NoOfHeadShots=0;
+				if(!IsDoubleHeadShotHappened)
+					NoOfHeadShots=0;
 				IsSingleHeadShotEffectCanStart=false;
 			}
 		}

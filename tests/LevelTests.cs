@@ -276,6 +276,16 @@ public class LevelTests
 		Assert.Contains("doubleHeadBonusSound volume 0.25", Engine.sounds);
 		Host.Frames(150);
 		Assert.Equal(300 + 300 + 2 * 400, gc.Score);
+
+		// The second head shot 60 frames after the first: the bonus is paid after the window closes.
+		zombies = Zombies(2);
+		zombies[0].transform.position = OnShot(12) - new Vector3(0, 5, 0);
+		zombies[1].transform.position = OnShot(18) - new Vector3(0, 5, 0);
+		Fire();
+		Host.Frames(29);
+		Host.Click(1600, 850);
+		Host.Frames(200);
+		Assert.Equal(2 * (300 + 300 + 2 * 400), gc.Score);
 	}
 
 	[Fact]
