@@ -92,6 +92,7 @@ public class BonusControlObject : MonoBehaviour {
 			}
 		}
 
+		DoWhenDoubleHeadShotHappens();
 		MakeHeadShotButtonOff();
 		MakeTimerBonusButtonOff();
 	}
