@@ -22,7 +22,7 @@ public class AwardsMasterScript : MonoBehaviour
 		IsPopUpStarted = false;
 		IsPopUpCanBeDone = false;
 		
-		IsAwardsButtonsOn = false;
+		IsAwardsButtonsOn = true;
 	}
 	
 	void OnGUI () 

@@ -105,6 +105,10 @@ public class ScreensTests
 		Engine.sounds.Clear();
 		Host.Click(1300, 900);
 		Assert.Equal(Click, Assert.Single(Engine.sounds));
+		Host.Click(1440, 135);
+		Assert.Equal(2, Engine.sounds.Count(s => s == Click));
+		Host.Frames(1);
+		Assert.Equal(new Rect(1249, 28, 383, 215), Game.Drawn("awardsButton").rect);
 	}
 
 	[Theory]
