@@ -11,7 +11,7 @@ public class HonorUnlockScript : MonoBehaviour {
 	private GameObject localGameController;
 	private GameControllerMaster localGameControllerMaster;
 		
-	private  int birthCounter;
+	private  int[] birthCounter = new int[12];
 
     private bool[] IsAwardUnlocked = new bool[12];
 	
@@ -114,19 +114,18 @@ public class HonorUnlockScript : MonoBehaviour {
     
 	/// <summary>
 	/// Exactly one of the three Is...Enabled flags picks the test: level only, kills only, or both.
-	/// birthTop delays the unlock until the shared counter reaches a multiple of it; with 1 it
-	/// fires at once.
+	/// birthTop delays the unlock until the award's own counter reaches a multiple of it; with 1
+	/// it fires at once.
 	/// </summary>
 	void UnlockAward(int AwardNumber, bool IsLevelEnabled, bool IsZombiesEnabled, bool IsLevelZombiesEnabled,
 		int LevelNumber, int ZombieCount, int birthTop)	{
 		
 		if(IsLevelEnabled && localGameControllerMaster.currentlevelNumber >= LevelNumber)
 		{
-			birthCounter++;
-			// birthCounter is shared by every award and only reset when a popup is shown, so calls
-			// for other awards that met their conditions also advance it; a birthTop of 0 would
+			birthCounter[AwardNumber]++;
+			// Each award has its own counter, reset when its popup is shown; a birthTop of 0 would
 			// throw a divide-by-zero.
-			if(birthCounter % birthTop == 0)
+			if(birthCounter[AwardNumber] % birthTop == 0)
 			{
 				IsAwardUnlocked[AwardNumber] = true;
                 if (!IsAwardUnlockShown[AwardNumber])
@@ -135,7 +134,7 @@ public class HonorUnlockScript : MonoBehaviour {
                     IsAwardUnlockShown[AwardNumber] = true;
                     
                     //reset the counter
-					birthCounter = 0;
+					birthCounter[AwardNumber] = 0;
 					StoreTheAwards();
 				}
 			}
@@ -143,8 +142,8 @@ public class HonorUnlockScript : MonoBehaviour {
 
 		if(IsZombiesEnabled && localGameControllerMaster.TotalZombiesKilled >= ZombieCount)
 		{
-			birthCounter++;
-			if(birthCounter % birthTop == 0)
+			birthCounter[AwardNumber]++;
+			if(birthCounter[AwardNumber] % birthTop == 0)
 			{
 				IsAwardUnlocked[AwardNumber] = true;
 				if(!IsAwardUnlockShown[AwardNumber])
@@ -153,7 +152,7 @@ public class HonorUnlockScript : MonoBehaviour {
                     IsAwardUnlockShown[AwardNumber] = true;
 					
 					//reset the counter
-					birthCounter = 0;
+					birthCounter[AwardNumber] = 0;
 					StoreTheAwards();					
 				}
 			}
@@ -161,8 +160,8 @@ public class HonorUnlockScript : MonoBehaviour {
 		
 		if(IsLevelZombiesEnabled && localGameControllerMaster.currentlevelNumber >= LevelNumber && localGameControllerMaster.TotalZombiesKilled >= ZombieCount)
 		{
-			birthCounter++;
-			if(birthCounter % birthTop == 0)
+			birthCounter[AwardNumber]++;
+			if(birthCounter[AwardNumber] % birthTop == 0)
 			{
 				IsAwardUnlocked[AwardNumber] = true;
 				if(!IsAwardUnlockShown[AwardNumber])
@@ -171,7 +170,7 @@ public class HonorUnlockScript : MonoBehaviour {
                     IsAwardUnlockShown[AwardNumber] = true;
 					
 					//reset the counter
-					birthCounter = 0;
+					birthCounter[AwardNumber] = 0;
 					StoreTheAwards();
 				}
 			}
