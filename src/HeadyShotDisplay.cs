@@ -20,7 +20,7 @@ public class HeadyShotDisplay : MonoBehaviour {
 
 	void Awake()
 	{
-		oneFont=Resources.Load("AERO.ttf",typeof(Font)) as Font;
+		oneFont=Resources.Load("AERO",typeof(Font)) as Font;
 		customTextStyle1=new GUIStyle();customTextStyle1.font=oneFont;
 		customTextStyle1.normal.textColor=Color.white;
 		customTextStyle1.fontSize=40;

@@ -134,7 +134,7 @@ public class ShoppingScript : MonoBehaviour
 		// SetTheStorageParameters writes it back under the same key.
 		GameMoney = PlayerPrefs.GetInt(HashIDs.LevelEndScoreStr);
 		//Text Style Initialization
-		oneFont =(Font)Resources.Load("AERO.ttf",typeof(Font));
+		oneFont =(Font)Resources.Load("AERO",typeof(Font));
 		customTextStyle = new GUIStyle();
 		customTextStyle.font = oneFont;
 		customTextStyle.fontStyle = FontStyle.Normal;

@@ -17,7 +17,7 @@ public class TestBallControlScript : MonoBehaviour {
 	private float ry;
 	
 	void Start () {
-		oneFont = (Font)Resources.Load("AERO.ttf",typeof(Font) );
+		oneFont = (Font)Resources.Load("AERO",typeof(Font) );
 		customTextStyle1 = new GUIStyle();
         customTextStyle1.font = oneFont;
         customTextStyle1.normal.textColor = Color.white;

@@ -42,7 +42,7 @@ public class TimerObjectScript : MonoBehaviour {
 		IsTheTimerObjectCanStart = false;
 		IsTimerInitialParametersSet = false;
 
-		oneFont = (Font) Resources.Load("AERO.ttf", typeof(Font));
+		oneFont = (Font) Resources.Load("AERO", typeof(Font));
 
 		customTextStyle1 = new GUIStyle();
 		customTextStyle1.font = oneFont;
