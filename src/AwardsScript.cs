@@ -286,12 +286,13 @@ public class AwardsScript : MonoBehaviour
 		buyButtonRect = new Rect (Screen.width * 0.6f, Screen.height * 0.8f,
 		                          Screen.width * 0.15f, Screen.height * 0.1f);
 
-		// Screens sit side by side at x = 0, w, 2w, 3w, so screen k is in view after k right
-		// slides. This relies on currentWidth and currentHeight being set first. Every resolution
-		// change appends four more entries, but the loops read only indices 0..3.
-		lstAwardScreenRect.Add( new Rect( 0f, 0f, currentWidth, currentHeight));
-		lstAwardScreenRect.Add( new Rect( 1f * currentWidth, 0f, currentWidth, currentHeight));
-		lstAwardScreenRect.Add( new Rect( 2f * currentWidth, 0f, currentWidth, currentHeight));
-		lstAwardScreenRect.Add( new Rect( 3f * currentWidth, 0f, currentWidth, currentHeight));
+		// Screens sit side by side one width apart, the current one at x = 0, so screen k is in
+		// view after k right slides. This relies on currentWidth and currentHeight being set
+		// first. Every resolution change builds the four entries again at the new width.
+		lstAwardScreenRect.Clear();
+		lstAwardScreenRect.Add( new Rect( (0f - awardScreenIndex) * currentWidth, 0f, currentWidth, currentHeight));
+		lstAwardScreenRect.Add( new Rect( (1f - awardScreenIndex) * currentWidth, 0f, currentWidth, currentHeight));
+		lstAwardScreenRect.Add( new Rect( (2f - awardScreenIndex) * currentWidth, 0f, currentWidth, currentHeight));
+		lstAwardScreenRect.Add( new Rect( (3f - awardScreenIndex) * currentWidth, 0f, currentWidth, currentHeight));
 	}
 }
