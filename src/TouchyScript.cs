@@ -23,7 +23,8 @@ public class TouchyScript : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0))
 		{		
 			// Dividing by the scale maps to native units, e.g. x 640 on a 1280-wide screen becomes
-			// 960. rx and ry are set in OnGUI, so a click before then divides by 0.
+			// 960. The scale is set here too, as a click can come before the first OnGUI.
+			CalculateVariousRectangles();
 			MouseTouchButton = new Vector2(Input.mousePosition.x / rx	, Input.mousePosition.y / ry);
 		}
 		// Position is applied every frame, so the object stays at the last click.
