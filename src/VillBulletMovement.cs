@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class VillBulletMovement : MonoBehaviour {
 
-	public float speed;
+	public float speed = 10f;
 	public Vector3 bulletDirection;
 	public AudioClip playerHurtAudio;
 	public GameObject HeroBloodExplosion;
@@ -36,8 +36,8 @@ public class VillBulletMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// Uses the constant 10 as the speed; the public speed field plays no part in movement.
-		transform.Translate(bulletDirection*10f*Time.deltaTime);
+		// Moves at the public speed, 10 units per second unless the prefab sets another.
+		transform.Translate(bulletDirection*speed*Time.deltaTime);
 		
 		// The hit test is against a point 3 units above the player's pivot, roughly body height,
 		// with a 1.5 unit radius.
