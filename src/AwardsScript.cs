@@ -27,7 +27,7 @@ public class AwardsScript : MonoBehaviour
 	
 	private float SlidingDistance;
 	
-	//Local private variables for shopping screens 
+	//Local private variables for award screens 
 	private int NoOfAwardScreens = 4;
 	
 	private List <bool> lstAwardScreensAlive = new List<bool>();
@@ -64,12 +64,12 @@ public class AwardsScript : MonoBehaviour
 	void OnGUI()
 	{
 		// Must run before drawing: the first OnGUI fills lstAwardScreenRect, which
-		// DrawAllShoppingScreens and the move methods index.
+		// DrawAllAwardScreens and the move methods index.
 		CheckCurrentResolution ();
 		
 		GUI.Box (new Rect(0f, 0f, Screen.width, Screen.height), gameBackGround);
 		
-		DrawAllShoppingScreens ();
+		DrawAllAwardScreens ();
 
 		// Arrows are hidden while a slide runs, so the index changes at most once per slide.
 		if ( IsAwardScreensToMoveLeft == false && IsAwardScreensToMoveRight == false)
@@ -238,7 +238,7 @@ public class AwardsScript : MonoBehaviour
 		}
 	}
 
-	private void DrawAllShoppingScreens()
+	private void DrawAllAwardScreens()
 	{
 		for ( int i = 0; i < NoOfAwardScreens; i++)
 		{

@@ -24,7 +24,7 @@ public class BloodPoolScript : MonoBehaviour
 
 	private List<GameObject> lstMyLocalVillians = new List<GameObject> ();
 	private int DamageNumber ;
-	private Vector3 ext1subbomboffset;
+	private Vector3 villianMidPointOffset;
 
 	void Awake ()
 	{
@@ -39,7 +39,7 @@ public class BloodPoolScript : MonoBehaviour
 		localGameController = GameObject.FindGameObjectWithTag ("GameController");
 		localGameControllerMaster = localGameController.GetComponent<GameControllerMaster> ();
 
-		ext1subbomboffset = new Vector3 (0f, 3f, 0f);
+		villianMidPointOffset = new Vector3 (0f, 3f, 0f);
 
 	}
 	
@@ -84,7 +84,7 @@ public class BloodPoolScript : MonoBehaviour
 				
 				// Measures from the pool to a point 3 units above the villain. Under 4 units marks
 				// it burned.
-				if (Vector3.Distance (transform.position, (lstMyLocalVillians [lstIndex].transform.position + ext1subbomboffset)) < 4) {
+				if (Vector3.Distance (transform.position, (lstMyLocalVillians [lstIndex].transform.position + villianMidPointOffset)) < 4) {
 					DamageNumber = 100;
 					lstMyLocalVillians [lstIndex].GetComponent<VilControllerScript> ().IsVillanBurned = true;
 				}

@@ -480,11 +480,11 @@ public class BulletMovement : MonoBehaviour
 	void FindOutActiveExtBomb1s()
 	{
 		lstMyLocalExtBomb1s.Clear();
-		GameObject[] AnimLocalCvls;
+		GameObject[] LocalExtBomb1s;
 		
-		AnimLocalCvls = GameObject.FindGameObjectsWithTag("ExtBomb1");
+		LocalExtBomb1s = GameObject.FindGameObjectsWithTag("ExtBomb1");
 		
-		foreach (GameObject Obj in AnimLocalCvls)
+		foreach (GameObject Obj in LocalExtBomb1s)
 		{
 			if(Obj !=null)
 			{

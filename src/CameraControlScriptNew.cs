@@ -591,14 +591,14 @@ public class CameraControlScriptNew : MonoBehaviour
 		Vector2 bottomLeft = 
 			(Vector2)gameCamera.camera.ViewportToWorldPoint (
 				new Vector3 (0, 0, gameCamera.camera.nearClipPlane));
-		Vector2 topRight = 
+		Vector2 bottomRight = 
 			(Vector2)gameCamera.camera.ViewportToWorldPoint (new Vector3 (1, 0, gameCamera.camera.nearClipPlane));
-		Vector2 topRightTop = 
+		Vector2 topRight = 
 			(Vector2)gameCamera.camera.ViewportToWorldPoint (
 				new Vector3 (1, 1, gameCamera.camera.nearClipPlane));
 
-		worldScreenWidth = (topRight - bottomLeft).magnitude * 1000;
-		worldScreenHeight = (topRightTop - topRight).magnitude * 1000;
+		worldScreenWidth = (bottomRight - bottomLeft).magnitude * 1000;
+		worldScreenHeight = (topRight - bottomRight).magnitude * 1000;
 		
 	}
 

@@ -137,16 +137,16 @@ public class HighScoreDetectScript : MonoBehaviour {
 		// Takes the first slot, in table order, whose score the new one beats, and moves the lower
 		// entries down one: with 500, 400, 300, 200, 100 a score of 350 goes in before the 300 and
 		// the 100 drops out. On -10 the table is saved unchanged.
-		int Moves=FindTheRightRecord();
-		if(Moves>=0 && Moves<=4)
+		int recordIndex=FindTheRightRecord();
+		if(recordIndex>=0 && recordIndex<=4)
 		{
-			for(int i=4;i>Moves;i--)
+			for(int i=4;i>recordIndex;i--)
 			{
 				Scores[i]=Scores[i-1];
 				Names[i]=Names[i-1];
 			}
-			Scores[Moves]=HighScoreDetected;
-			Names[Moves]=NameString;
+			Scores[recordIndex]=HighScoreDetected;
+			Names[recordIndex]=NameString;
 		}
 		StoreTheValuesInStorage();
 	}

@@ -44,7 +44,7 @@ public class LoadingScreenScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		UpdateArrowVecs();
+		UpdateArrowTexIndex();
 	}
 	
 	
@@ -52,7 +52,7 @@ public class LoadingScreenScript : MonoBehaviour {
 	/// The index advances every 11 frames and cycles 0 through 6, so arrowButtons needs at least 7
 	/// entries.
 	/// </summary>
-	private void UpdateArrowVecs()
+	private void UpdateArrowTexIndex()
 	{
 		CounterForArrowTexChange++;
 		if(CounterForArrowTexChange%11==0)

@@ -36,17 +36,17 @@ public class LockerControlScript : MonoBehaviour {
 		
 		if(Vector3.Distance(localPlayer.transform.position, transform.position)<=5 && localGameControllerMaster.IsKeyCollected==true)
 		{
-			// Destroy is deferred to the end of the frame, so SetTheKeyVariable still runs.
+			// Destroy is deferred to the end of the frame, so SetThePropFoundVariable still runs.
 			Destroy(gameObject);
-			SetTheKeyVariable();
+			SetThePropFoundVariable();
 		}
 		
 	}	
 	
 	
-	private void SetTheKeyVariable()
+	private void SetThePropFoundVariable()
 	{
-		// make the key boolean true for controller bool
+		// mark the prop as found for controller bool
 		localGameControllerMaster.IsPropWasFound=true;
 	}	
 	

@@ -78,7 +78,7 @@ public class PlayerControllerNew : MonoBehaviour {
 	private float nativeWidth = 1920f;
 	private float nativeHeight = 1080f;
 	
-	private int tempCounter1;
+	private int gunChangeByForceCounter;
 	
 	// Use this for initialization
 	void Awake () {
@@ -527,7 +527,7 @@ public class PlayerControllerNew : MonoBehaviour {
 				if(!IsGunChangedByForce)
 				{
 					IsGunChangedByForce = true;
-					tempCounter1 ++;
+					gunChangeByForceCounter ++;
 				}
 			}
 			break;
@@ -537,7 +537,7 @@ public class PlayerControllerNew : MonoBehaviour {
 				if(!IsGunChangedByForce)
 				{
 					IsGunChangedByForce = true;
-					tempCounter1 ++;
+					gunChangeByForceCounter ++;
 				}
 			}
 			break;
@@ -547,7 +547,7 @@ public class PlayerControllerNew : MonoBehaviour {
 				if(!IsGunChangedByForce)
 				{
 					IsGunChangedByForce = true;
-					tempCounter1 ++;
+					gunChangeByForceCounter ++;
 				}
 			}
 			break;
@@ -557,7 +557,7 @@ public class PlayerControllerNew : MonoBehaviour {
 				if(!IsGunChangedByForce)
 				{
 					IsGunChangedByForce = true;
-					tempCounter1 ++;
+					gunChangeByForceCounter ++;
 				}
 			}
 			break;

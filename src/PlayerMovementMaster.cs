@@ -1346,7 +1346,7 @@ public class PlayerMovementMaster : MonoBehaviour {
     Vector3 grenadeRandomTargetPosition;
     Vector3 blackbombRandomTargetPosition;
 
-    int tempCounter1 = 0;
+    int gunChangeByForceCounter = 0;
 
     private void OnGUI()
     {
@@ -1413,7 +1413,7 @@ public class PlayerMovementMaster : MonoBehaviour {
                         if (!IsGunChangedByForce)
                         {
                             IsGunChangedByForce = true;
-                            tempCounter1++;
+                            gunChangeByForceCounter++;
                         }
                     }
                     break;
@@ -1425,7 +1425,7 @@ public class PlayerMovementMaster : MonoBehaviour {
                         if (!IsGunChangedByForce)
                         {
                             IsGunChangedByForce = true;
-                            tempCounter1++;
+                            gunChangeByForceCounter++;
                         }
                     }
                     break;
@@ -1437,7 +1437,7 @@ public class PlayerMovementMaster : MonoBehaviour {
                         if (!IsGunChangedByForce)
                         {
                             IsGunChangedByForce = true;
-                            tempCounter1++;
+                            gunChangeByForceCounter++;
                         }
                     }
                     break;
@@ -1450,7 +1450,7 @@ public class PlayerMovementMaster : MonoBehaviour {
                         if (!IsGunChangedByForce)
                         {
                             IsGunChangedByForce = true;
-                            tempCounter1++;
+                            gunChangeByForceCounter++;
                         }
                     }
                     break;

@@ -103,7 +103,7 @@ public class ShoppingScript : MonoBehaviour
 	
 	
 	bool 
-	IsScopePurchasedStr;
+	IsScopePurchased;
 	GUIStyle customTextStyle;
 	Font oneFont;
 	

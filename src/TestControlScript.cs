@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays a timed sequence: six text frames, then six zombie frames with a sound at the start of
-/// each half.
+/// Plays a timed sequence once: six text frames, then six zombie frames, with both sounds as the
+/// zombie half starts.
 /// </summary>
 public class TestControlScript : MonoBehaviour {
 
@@ -18,7 +18,7 @@ public class TestControlScript : MonoBehaviour {
 	private float nativeWidth = 1920;
     private float nativeHeight = 1080;
     
-    private bool IsFullCycleStarted;
+    private bool IsFullCycleFinished;
     
     void Awake()
     {
@@ -30,7 +30,7 @@ public class TestControlScript : MonoBehaviour {
         firstZombRect = new Rect(0.0f, 0.0f, 1920.0f, 1080.0f);
         secondZombRect = new Rect(1100.0f, 300.0f, 200.0f, 80.0f);
         
-        IsFullCycleStarted = false; 	
+        IsFullCycleFinished = false; 	
     	IsFirstPartFinished = false; 
     	IsSecondPartFinished = false; 	
     	IsFirstSoundPlayed = false; 
@@ -53,7 +53,7 @@ public class TestControlScript : MonoBehaviour {
 		// 24 = 10.
 		int frame = (int) (Time.time * 10) % 24;
 		
-		if(!IsFullCycleStarted)
+		if(!IsFullCycleFinished)
 		{
 			if ( frame < 6 ) 
 			{
@@ -61,8 +61,8 @@ public class TestControlScript : MonoBehaviour {
 			}
 			else 
 			{
-				// The sound only fires on frame 6, so if that frame is skipped it is not played in
-				// this cycle.
+				// The sound only fires on frame 6, so if that frame is skipped it is not played at
+				// all.
 				if(frame < 7 && !IsFirstSoundPlayed)
 				{
 					AudioSource.PlayClipAtPoint(firstEffectSound, Vector3.zero, 0.5f);
@@ -92,7 +92,7 @@ public class TestControlScript : MonoBehaviour {
 			}
 	
 			if(frame >= 22)
-				IsFullCycleStarted = true;
+				IsFullCycleFinished = true;
 		}
 	}
 }

@@ -42,10 +42,10 @@ public class TouristsGroupScript : MonoBehaviour {
 			AudioSource.PlayClipAtPoint(thankYouPopupSound,transform.position);
 		}
 		
-		RegenerateAndUpdateKeyWarningObject();
+		GenerateThankYouObject();
 	}
 	//----------------------------------------------------------------------------------------
-	void RegenerateAndUpdateKeyWarningObject(){
+	void GenerateThankYouObject(){
 		// The two flags make this spawn happen exactly once per group.
 		if( CanTYMsgObjectTakeBirth && !IsTYMsggenerated ){
 			GameObject thrownObj = (GameObject)Instantiate(ThankYouObject, TYMsgObjectPosition, Quaternion.identity);

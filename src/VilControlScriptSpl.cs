@@ -145,8 +145,8 @@ public class VilControlScriptSpl : MonoBehaviour {
 				anim.SetBool(hash.vilAttackingBool, false);
 				anim.SetBool(hash.vilWalkingBool, false);
 				
-				GameObject thrownObj = (GameObject)Instantiate(staticVillian, transform.position, transform.rotation);
-				thrownObj.GetComponent<SControlScriptSpl>().pivotKeyPoint = pivotKeyPoint;
+				GameObject staticVillianObj = (GameObject)Instantiate(staticVillian, transform.position, transform.rotation);
+				staticVillianObj.GetComponent<SControlScriptSpl>().pivotKeyPoint = pivotKeyPoint;
 				
 				bombRandomTargetPosition = GetAVecInCircularDistance(transform.position, 30);
 				GameObject bombObj = (GameObject)Instantiate(throwBomb, transform.position, Quaternion.identity);

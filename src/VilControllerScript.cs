@@ -96,7 +96,7 @@ public class VilControllerScript : MonoBehaviour {
 	
 	int counterForWalkSound;
 	int counterForAttackSound;
-	int counterForAttack2Sound;
+	int counterForNoCivilianNear;
 	int counterForSuckSound;
 
 	int soundIndex;
@@ -342,7 +342,7 @@ public class VilControllerScript : MonoBehaviour {
 							IsWalkPositionsAreCompleted=true;
 							
 							counterForAttackSound=0;
-							counterForAttack2Sound=0;
+							counterForNoCivilianNear=0;
 							currentState=vilState.Attack;	
 						}
 						else
@@ -368,7 +368,7 @@ public class VilControllerScript : MonoBehaviour {
 						currentState=vilState.Attack;	
 						
 						counterForAttackSound=0;
-						counterForAttack2Sound=0;
+						counterForNoCivilianNear=0;
 					}
 				}
 				MakeItTurnTowards(walkDestinationPoint);
@@ -387,12 +387,12 @@ public class VilControllerScript : MonoBehaviour {
 				}
 			
 				// Only idle civilians within 2 units count. The enemy gives up and returns to Idle
-				// after 51 consecutive frames with none.
+				// after 51 frames with none, counted since the attack began.
 				if(!CheckAnyCivilianIsNearAttackPlace())
 				{
-					counterForAttack2Sound++;
+					counterForNoCivilianNear++;
 				
-					if(counterForAttack2Sound%51==0)
+					if(counterForNoCivilianNear%51==0)
 					{
 						anim.SetBool(hash.vilWalkingBool, false);
 						anim.SetBool(hash.vilAttackingBool, false);
@@ -450,9 +450,9 @@ public class VilControllerScript : MonoBehaviour {
 				// (0.6, 0, 0.8), and a roll of 5 gives a target 5 units farther out.
 				disperVecPoint=transform.position-PlayerMovementMaster.BombExplodingPoint;
 			
-				float tempvalue=disperVecPoint.magnitude;
+				float offsetLength=disperVecPoint.magnitude;
 			
-				disperVecPoint/=tempvalue;
+				disperVecPoint/=offsetLength;
 
 				disperVecPoint=transform.position+disperVecPoint*Random.Range(4, 8);
 
@@ -838,22 +838,22 @@ public class VilControllerScript : MonoBehaviour {
 		lstMyLocalVillians.Clear();
 		GameObject[] lstSimilarZombies=GameObject.FindGameObjectsWithTag("AnimMaleZombie");
 	
-		foreach(GameObject allVillians in lstSimilarZombies)
+		foreach(GameObject otherVillian in lstSimilarZombies)
 		{
-			if(allVillians!=null)
+			if(otherVillian!=null)
 			{
-				if(allVillians.transform!=transform)
+				if(otherVillian.transform!=transform)
 				{
 					// Idle enemies are skipped, and only those closer than 5 units are kept, so
 					// the list holds only moving neighbours that could block a step.
-					if(allVillians.GetComponent<VilControllerScript>().currentState!=vilState.Idle)
+					if(otherVillian.GetComponent<VilControllerScript>().currentState!=vilState.Idle)
 					{
 						
-						distanceFromItsOwn=Vector3.Distance(allVillians.transform.position, transform.position);
+						distanceFromItsOwn=Vector3.Distance(otherVillian.transform.position, transform.position);
 						
 						if(distanceFromItsOwn<5f)
 						{
-							lstMyLocalVillians.Add(allVillians);
+							lstMyLocalVillians.Add(otherVillian);
 						}
 					}
 				}		
@@ -921,18 +921,18 @@ public class VilControllerScript : MonoBehaviour {
 		// The search radius starts at 50. The second loop returns the first civilian at the
 		// minimum distance found, flattened to y = 0. If no civilian is within 50, it returns the
 		// player's position.
-		float val=50;
+		float nearestDistance=50;
 		for(int k=0; k<activeCivilians.Count; k++)
 		{
-			if(Vector3.Distance(transform.position, activeCivilians[k].transform.position)<val)
+			if(Vector3.Distance(transform.position, activeCivilians[k].transform.position)<nearestDistance)
 			{
-				val=Vector3.Distance(transform.position, activeCivilians[k].transform.position);
+				nearestDistance=Vector3.Distance(transform.position, activeCivilians[k].transform.position);
 			}
 		}
 	
 		for(int i=0; i<activeCivilians.Count; i++)
 		{
-			if(Vector3.Distance(transform.position, activeCivilians[i].transform.position)<=val)
+			if(Vector3.Distance(transform.position, activeCivilians[i].transform.position)<=nearestDistance)
 			{
 				tempVec1=activeCivilians[i].transform.position;
 				return new Vector3(tempVec1.x, 0, tempVec1.z);

@@ -29,7 +29,7 @@ public class VillControlScriptBoss : MonoBehaviour {
 	/// Overwritten to 1 in Awake, so this initial value never takes effect.
 	/// </summary>
 	private int TotalNumberOfBullets = 5;
-	private int NoOfBulletsFired;
+	private int attackFrameCounter;
 	private Vector3 walkDestinationPoint;
 	private int counterForBullet;
 	private float angleToValue;
@@ -74,7 +74,7 @@ public class VillControlScriptBoss : MonoBehaviour {
 		{
 			localGameControllerMaster = localgameControllerObject.GetComponent<GameControllerMaster>();
 		}
-		NoOfBulletsFired = 0;
+		attackFrameCounter = 0;
 		// Health starts at 100 on the next line, so with 10 damage per hit the boss survives ten
 		// hits.
 		TotalNumberOfBullets = 1;
@@ -126,7 +126,7 @@ public class VillControlScriptBoss : MonoBehaviour {
 					anim.SetBool(hash.vilAttackingBool,true);
 					anim.SetBool(hash.vilWalkingBool,false);
 					currentState = vilBossState.Attack;
-					NoOfBulletsFired = 0;
+					attackFrameCounter = 0;
 				}
 			}
 			break;
@@ -146,10 +146,10 @@ public class VillControlScriptBoss : MonoBehaviour {
 				anim.SetBool(hash.vilWalkingBool,false);
 				currentState = vilBossState.Idle;
 			}
-			// The counter counts frames, not bullets: a shot goes out on frame 100, and the reset
-			// after 150 restarts the cycle, so at 60 fps one shot leaves about every 2.5 seconds.
-			NoOfBulletsFired++;
-			if(NoOfBulletsFired%100 == 0)
+			// A shot goes out on attack frame 100, and the reset after 150 restarts the cycle, so at
+			// 60 fps one shot leaves about every 2.5 seconds.
+			attackFrameCounter++;
+			if(attackFrameCounter%100 == 0)
 			{
 				GameObject tmpBullet = (GameObject)Instantiate(oneVilBullet,transform.position+new Vector3(0f,3f,0f),transform.rotation);
 				// Direction is +Z in the bullet's local space; it aims only because the bullet
@@ -157,9 +157,9 @@ public class VillControlScriptBoss : MonoBehaviour {
 				tmpBullet.GetComponent<VillBulletMovement>().bulletDirection = new Vector3(0f,0f,1f);
 				AudioSource.PlayClipAtPoint(vilThrowAudio,transform.position);
 			}
-			if(NoOfBulletsFired > 150)
+			if(attackFrameCounter > 150)
 			{
-				NoOfBulletsFired = 0;
+				attackFrameCounter = 0;
 			}
 			MakeItTurnTowards(localPlayer.transform.position);
 			break;
