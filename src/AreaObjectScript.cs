@@ -123,8 +123,8 @@ public class AreaObjectScript : MonoBehaviour
 		CheckCurrentResolution ();
 
 		// Scale of the screen against 1920x1080, e.g. 1280x720 gives rx = ry = 0.667.
-		rx = (float)Screen.width / nativeWidth;
-		ry = (float)Screen.height / nativeHeight;
+		rx = Screen.width / nativeWidth;
+		ry = Screen.height / nativeHeight;
 	}
 
 	private void CheckCurrentResolution()

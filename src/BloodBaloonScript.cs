@@ -57,7 +57,7 @@ public class BloodBaloonScript : MonoBehaviour {
 	{
 		// Destroy takes effect at the end of the frame, so the checks below still run this frame.
 		if (IsBloodBaloonBlasted) {
-			GameObject minBloodClone = (GameObject)Instantiate (minBloodPool, transform.position , Quaternion.identity);
+			Instantiate (minBloodPool, transform.position , Quaternion.identity);
 
 			AudioSource.PlayClipAtPoint (blastSound, transform.position, sfxValue/3); //reducing the sound affect 3 times for appropriate game play
 			Destroy (gameObject);	

@@ -91,7 +91,7 @@ public class CageControlScript : MonoBehaviour
 		{
 			// The warning instance is not tracked, so each approach adds a new one without
 			// removing the old.
-			GameObject tempKeyWarningObject = (GameObject)Instantiate( KeyWarningObject, 
+			Instantiate( KeyWarningObject, 
 							(KeyWarningObjectPosition), Quaternion.identity );
 			IsKeyWarningGenerated = true;
 		}

@@ -589,12 +589,12 @@ public class CameraControlScriptNew : MonoBehaviour
 	{
 		
 		Vector2 bottomLeft = 
-			(Vector2)gameCamera.camera.ViewportToWorldPoint (
+			gameCamera.camera.ViewportToWorldPoint (
 				new Vector3 (0, 0, gameCamera.camera.nearClipPlane));
 		Vector2 bottomRight = 
-			(Vector2)gameCamera.camera.ViewportToWorldPoint (new Vector3 (1, 0, gameCamera.camera.nearClipPlane));
+			gameCamera.camera.ViewportToWorldPoint (new Vector3 (1, 0, gameCamera.camera.nearClipPlane));
 		Vector2 topRight = 
-			(Vector2)gameCamera.camera.ViewportToWorldPoint (
+			gameCamera.camera.ViewportToWorldPoint (
 				new Vector3 (1, 1, gameCamera.camera.nearClipPlane));
 
 		worldScreenWidth = (bottomRight - bottomLeft).magnitude * 1000;

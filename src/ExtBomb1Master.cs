@@ -102,8 +102,7 @@ public class ExtBomb1Master : MonoBehaviour
         Vector2 center=new Vector2(centerPoint.x,centerPoint.z);// your x and z values.
         Vector2 locationVec2 = (Random.insideUnitCircle*distance) + center;
         // Height is fixed at 1 whatever the center's y is.
-        Vector3 a=new Vector3(locationVec2.x,1f,locationVec2.y);// your values mapped to new position (x and z).
-        return a;
+        return new Vector3(locationVec2.x,1f,locationVec2.y);// your values mapped to new position (x and z).
     }
 
 }

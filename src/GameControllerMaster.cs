@@ -1006,23 +1006,23 @@ public class GameControllerMaster : MonoBehaviour
 		case 0:
 			int localX = Random.Range((int)freeSpace1Min.x, (int)freeSpace1Max.x);
 			int localZ = Random.Range((int)freeSpace1Min.z, (int)freeSpace1Max.z);
-			localRetVariable = new Vector3((float)localX, 0.0f, (float)localZ);
+			localRetVariable = new Vector3(localX, 0.0f, localZ);
 			break;
 		case 1:
 			localX = Random.Range((int)freeSpace2Min.x, (int)freeSpace2Max.x);
 			localZ = Random.Range((int)freeSpace2Min.z, (int)freeSpace2Max.z);
-			localRetVariable = new Vector3((float)localX, 0.0f, (float)localZ);
+			localRetVariable = new Vector3(localX, 0.0f, localZ);
 			break;
 		case 2:
 			localX = Random.Range((int)freeSpace3Min.x, (int)freeSpace3Max.x);
 			localZ = Random.Range((int)freeSpace3Min.z, (int)freeSpace3Max.z);
-			localRetVariable = new Vector3((float)localX, 0.0f, (float)localZ);
+			localRetVariable = new Vector3(localX, 0.0f, localZ);
 			break;
 		default:
 			//anyways the first rect is the safe one
 			localX = Random.Range((int)freeSpace1Min.x, (int)freeSpace1Max.x);
 			localZ = Random.Range((int)freeSpace1Min.z, (int)freeSpace1Max.z);
-			localRetVariable = new Vector3((float)localX, 0.0f, (float)localZ);
+			localRetVariable = new Vector3(localX, 0.0f, localZ);
 			break;
 		}
 		

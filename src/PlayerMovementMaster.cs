@@ -726,13 +726,11 @@ public class PlayerMovementMaster : MonoBehaviour {
     /// </summary>
     private void CreateTheObstructionBoxesFromRowsForPlayer()
     {
-        Bounds oneBounds1;
         for (int i = 0; i < localXmlBossScript.lstSingleBirthFlags.Count; i++)
         {
             if (localXmlBossScript.lstSingleBirthFlags[i])
             {
-                oneBounds1 = new Bounds(localXmlBossScript.lstLevelBlockVectors[i], SingleObstructionBoxSize);
-                obstructionBounds.Add(oneBounds1);
+                obstructionBounds.Add(new Bounds(localXmlBossScript.lstLevelBlockVectors[i], SingleObstructionBoxSize));
             }
         }
 

@@ -92,7 +92,7 @@ public class TopScoreControlScript : MonoBehaviour {
 
         // The count of 5 must match the NamesRect, ScoreRect and ScoreSets lengths.
         for (int i = 0; i < 5; i++) {
-            GUI.Box(NamesRect[i], ScoreSets[i].Name.ToString(), customTextStyle1);
+            GUI.Box(NamesRect[i], ScoreSets[i].Name, customTextStyle1);
             GUI.Box(ScoreRect[i], ScoreSets[i].Score.ToString(), customTextStyle1);
         }
 

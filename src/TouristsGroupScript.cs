@@ -48,7 +48,7 @@ public class TouristsGroupScript : MonoBehaviour {
 	void GenerateThankYouObject(){
 		// The two flags make this spawn happen exactly once per group.
 		if( CanTYMsgObjectTakeBirth && !IsTYMsggenerated ){
-			GameObject thrownObj = (GameObject)Instantiate(ThankYouObject, TYMsgObjectPosition, Quaternion.identity);
+			Instantiate(ThankYouObject, TYMsgObjectPosition, Quaternion.identity);
 			IsTYMsggenerated = true;
 		}
 	}	
