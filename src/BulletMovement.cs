@@ -123,19 +123,19 @@ public class BulletMovement : MonoBehaviour
 	{
 		switch (GunType) 
 		{
-		 	case 0 :
+		 	case HashIDs.Gun1Number:
                 speed = 50.0f;
 		 		break;
-		 	case 1 :
+		 	case HashIDs.Gun2Number:
                 speed = 50.0f;
 		 		break;
-		 	case 2 :
+		 	case HashIDs.Gun3Number:
                 speed = 50.0f;
 		 		break;
-		 	case 3 :
+		 	case HashIDs.Gun4Number:
                 speed = 50.0f;
 		 		break;
-		 	case 4 :
+		 	case HashIDs.SpecialGunNumber:
                 speed = 50.0f;
 		 		break;
 		 	default :
@@ -445,13 +445,13 @@ public class BulletMovement : MonoBehaviour
 		switch (GunType) 
 		{
 
-		 	case 0 :
+		 	case HashIDs.Gun1Number:
 		 		return 50;
 		 		
-		 	case 1 :
+		 	case HashIDs.Gun2Number:
 		 		return 50;
 		 		
-		 	case 2 :
+		 	case HashIDs.Gun3Number:
 		 		return 50;
 		 		
 		 	default :

@@ -292,11 +292,11 @@ public class CameraControlScriptNew : MonoBehaviour
 	{
 		switch (localPlayerMaster.currentGunNumber) {
 
-		case 0:ZoomMaxValue = 3;break;
+		case HashIDs.Gun1Number:ZoomMaxValue = 3;break;
 
-		case 1:ZoomMaxValue = 4;break;
+		case HashIDs.Gun2Number:ZoomMaxValue = 4;break;
 
-		case 2:ZoomMaxValue = 5;break;
+		case HashIDs.Gun3Number:ZoomMaxValue = 5;break;
 
 		default:ZoomMaxValue = 3;break;
 		}
@@ -825,14 +825,14 @@ public class CameraControlScriptNew : MonoBehaviour
 	{
 		switch (localPlayerMaster.currentGunNumber) {
 
-		case 0: switch (ZoomValue) {
+		case HashIDs.Gun1Number: switch (ZoomValue) {
 			case 1:return zoomTopButton1;
 			case 2: return zoomTopButton2;
 			case 3: return zoomTopButton3;
 			default:return zoomTopButton1;
 			}
 
-		case 1: switch (ZoomValue) {
+		case HashIDs.Gun2Number: switch (ZoomValue) {
 			case 1:return zoomTopButton1;
 			case 2: return zoomTopButton2;
 			case 3: return zoomTopButton3;
@@ -840,7 +840,7 @@ public class CameraControlScriptNew : MonoBehaviour
 			default:return zoomTopButton1;
 			}
 			
-		case 2: switch (ZoomValue) {
+		case HashIDs.Gun3Number: switch (ZoomValue) {
 			case 1:return zoomTopButton1;
 			case 2: return zoomTopButton2;
 			case 3: return zoomTopButton3;

@@ -210,7 +210,7 @@ public class GameControllerMaster : MonoBehaviour
 		IsLevelFailed = false;
 		IsGamePaused = false;
 		IsHealthDeclinedFully = false;
-		Health = 100;
+		Health = maxHealth;
 		// With no saved level this reads 0, which SetTheTimerAccordingToLevel treats through its
 		// default branch.
 		currentlevelNumber = PlayerPrefs.GetInt(HashIDs.CurrentTrackLevelStr);
@@ -246,7 +246,7 @@ public class GameControllerMaster : MonoBehaviour
 
 	void Awake()
 	{
-		Health = 100;
+		Health = maxHealth;
 		// PlayerPrefs.GetInt returns 0 for a missing key, so a fresh install starts with score 0
 		// and 0 kills.
 		Score = PlayerPrefs.GetInt(HashIDs.LevelEndScoreStr);
@@ -783,15 +783,15 @@ public class GameControllerMaster : MonoBehaviour
 
 
 	/// <summary>
-	/// Caps at 100. Use ReduceHealth for damage, since only that method sets IsHealthDeclinedFully.
+	/// Caps at maxHealth. Use ReduceHealth for damage, since only that method sets IsHealthDeclinedFully.
 	/// </summary>
 	public void AddHealth(int newHealth)
 	{
 		Health += newHealth;
 
-		if (Health > 100)
+		if (Health > maxHealth)
 		{
-			Health = 100;
+			Health = maxHealth;
 		}
 	}
 	
@@ -854,17 +854,17 @@ public class GameControllerMaster : MonoBehaviour
 		
 		// bool.ToString writes "True" or "False", and whatever reads these keys back must parse
 		// that form. Each gear array needs at least three entries.
-		PlayerPrefs.SetString(HashIDs.IsGun1BoughtStr, localPlayerController.IsBoughtGuns[0].ToString());
-		PlayerPrefs.SetString(HashIDs.IsGun2BoughtStr, localPlayerController.IsBoughtGuns[1].ToString());
-		PlayerPrefs.SetString(HashIDs.IsGun3BoughtStr, localPlayerController.IsBoughtGuns[2].ToString());
+		PlayerPrefs.SetString(HashIDs.IsGun1BoughtStr, localPlayerController.IsBoughtGuns[HashIDs.Gun1Number].ToString());
+		PlayerPrefs.SetString(HashIDs.IsGun2BoughtStr, localPlayerController.IsBoughtGuns[HashIDs.Gun2Number].ToString());
+		PlayerPrefs.SetString(HashIDs.IsGun3BoughtStr, localPlayerController.IsBoughtGuns[HashIDs.Gun3Number].ToString());
 		
-		PlayerPrefs.SetInt(HashIDs.Gun1ClipsStr, localPlayerController.Catridges[0]);
-		PlayerPrefs.SetInt(HashIDs.Gun2ClipsStr, localPlayerController.Catridges[1]);
-		PlayerPrefs.SetInt(HashIDs.Gun3ClipsStr, localPlayerController.Catridges[2]);
+		PlayerPrefs.SetInt(HashIDs.Gun1ClipsStr, localPlayerController.Catridges[HashIDs.Gun1Number]);
+		PlayerPrefs.SetInt(HashIDs.Gun2ClipsStr, localPlayerController.Catridges[HashIDs.Gun2Number]);
+		PlayerPrefs.SetInt(HashIDs.Gun3ClipsStr, localPlayerController.Catridges[HashIDs.Gun3Number]);
 		
-		PlayerPrefs.SetInt(HashIDs.Gun1LeftBulletsStr, localPlayerController.CurrentBullets[0]);
-		PlayerPrefs.SetInt(HashIDs.Gun2LeftBulletsStr, localPlayerController.CurrentBullets[1]);
-		PlayerPrefs.SetInt(HashIDs.Gun3LeftBulletsStr, localPlayerController.CurrentBullets[2]);
+		PlayerPrefs.SetInt(HashIDs.Gun1LeftBulletsStr, localPlayerController.CurrentBullets[HashIDs.Gun1Number]);
+		PlayerPrefs.SetInt(HashIDs.Gun2LeftBulletsStr, localPlayerController.CurrentBullets[HashIDs.Gun2Number]);
+		PlayerPrefs.SetInt(HashIDs.Gun3LeftBulletsStr, localPlayerController.CurrentBullets[HashIDs.Gun3Number]);
 		
 		PlayerPrefs.SetString(HashIDs.IsScopeBoughtStr, localPlayerController.IsScopePurchased.ToString());
 		PlayerPrefs.SetInt(HashIDs.ScopeCellsNumber, localPlayerController.NoOfScopeCellsPurchased);

@@ -112,17 +112,17 @@ public class PlayerControllerNew : MonoBehaviour {
 	{
 		// bool.Parse throws if these keys hold anything other than "True" or "False", so they must
 		// be saved before this scene loads.
-		IsBoughtGuns[0] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun1BoughtStr));
-		IsBoughtGuns[1] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun2BoughtStr));
-		IsBoughtGuns[2] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun3BoughtStr));
+		IsBoughtGuns[HashIDs.Gun1Number] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun1BoughtStr));
+		IsBoughtGuns[HashIDs.Gun2Number] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun2BoughtStr));
+		IsBoughtGuns[HashIDs.Gun3Number] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun3BoughtStr));
 		
-		Catridges[0] = PlayerPrefs.GetInt(HashIDs.Gun1ClipsStr);
-		Catridges[1] = PlayerPrefs.GetInt(HashIDs.Gun2ClipsStr);
-		Catridges[2] = PlayerPrefs.GetInt(HashIDs.Gun3ClipsStr);
+		Catridges[HashIDs.Gun1Number] = PlayerPrefs.GetInt(HashIDs.Gun1ClipsStr);
+		Catridges[HashIDs.Gun2Number] = PlayerPrefs.GetInt(HashIDs.Gun2ClipsStr);
+		Catridges[HashIDs.Gun3Number] = PlayerPrefs.GetInt(HashIDs.Gun3ClipsStr);
 		
-		CurrentBullets[0] = PlayerPrefs.GetInt(HashIDs.Gun1LeftBulletsStr);
-		CurrentBullets[1] = PlayerPrefs.GetInt(HashIDs.Gun2LeftBulletsStr);
-		CurrentBullets[2] = PlayerPrefs.GetInt(HashIDs.Gun3LeftBulletsStr);
+		CurrentBullets[HashIDs.Gun1Number] = PlayerPrefs.GetInt(HashIDs.Gun1LeftBulletsStr);
+		CurrentBullets[HashIDs.Gun2Number] = PlayerPrefs.GetInt(HashIDs.Gun2LeftBulletsStr);
+		CurrentBullets[HashIDs.Gun3Number] = PlayerPrefs.GetInt(HashIDs.Gun3LeftBulletsStr);
 		
 		IsScopePurchased = bool.Parse(PlayerPrefs.GetString(HashIDs.IsScopeBoughtStr));
 		NoOfScopeCellsPurchased = PlayerPrefs.GetInt(HashIDs.ScopeCellsNumber);
@@ -137,25 +137,25 @@ public class PlayerControllerNew : MonoBehaviour {
 		firePutOffCounter++;
 		switch(currentGunNumber)
 		{
-		case 0:
+		case HashIDs.Gun1Number:
 			if(firePutOffCounter>30)
 			{
 				IsPlayerCanFire = false;
 			}
 			break;
-		case 1:
+		case HashIDs.Gun2Number:
 			if(firePutOffCounter>20)
 			{
 				IsPlayerCanFire = false;
 			}
 			break;
-		case 2:
+		case HashIDs.Gun3Number:
 			if(firePutOffCounter>20)
 			{
 				IsPlayerCanFire = false;
 			}
 			break;
-		case 3:
+		case HashIDs.Gun4Number:
 			if(firePutOffCounter>10)
 			{
 				IsPlayerCanFire = false;
@@ -176,13 +176,13 @@ public class PlayerControllerNew : MonoBehaviour {
 	{
 		switch(currentGunNumber)
 		{
-		case 0:
+		case HashIDs.Gun1Number:
 			AudioSource.PlayClipAtPoint(gunAudio1,transform.position,sfxValue/4f);
 			break;
-		case 1:
+		case HashIDs.Gun2Number:
 			AudioSource.PlayClipAtPoint(gunAudio2,transform.position,sfxValue/4f);
 			break;
-		case 2:
+		case HashIDs.Gun3Number:
 			AudioSource.PlayClipAtPoint(gunAudio3,transform.position,sfxValue/4f);
 			break;
 		default:
@@ -228,83 +228,83 @@ public class PlayerControllerNew : MonoBehaviour {
 		{
 			switch(localGunNumber)
 			{
-			case 0:
-				if(IsThisGunCanBeUsed(1))
+			case HashIDs.Gun1Number:
+				if(IsThisGunCanBeUsed(HashIDs.Gun2Number))
 				{
-					return 1;
+					return HashIDs.Gun2Number;
 				}else
 				{
-					if(IsThisGunCanBeUsed(2))
+					if(IsThisGunCanBeUsed(HashIDs.Gun3Number))
 					{
-						return 2;
+						return HashIDs.Gun3Number;
 					}else
 					{
-						return 0;
+						return HashIDs.Gun1Number;
 					}
 				}
-			case 1:
-				if(IsThisGunCanBeUsed(2))
+			case HashIDs.Gun2Number:
+				if(IsThisGunCanBeUsed(HashIDs.Gun3Number))
 				{
-					return 2;
+					return HashIDs.Gun3Number;
 				}else
 				{
-					if(IsThisGunCanBeUsed(0))
+					if(IsThisGunCanBeUsed(HashIDs.Gun1Number))
 					{
-						return 0;
+						return HashIDs.Gun1Number;
 					}else
 					{
-						if(IsThisGunCanBeUsed(1))
+						if(IsThisGunCanBeUsed(HashIDs.Gun2Number))
 						{
-							return 1;
+							return HashIDs.Gun2Number;
 						}else
 						{
-							return 0;
+							return HashIDs.Gun1Number;
 						}
 					}
 				}
-			case 2:
-				if(IsThisGunCanBeUsed(0))
+			case HashIDs.Gun3Number:
+				if(IsThisGunCanBeUsed(HashIDs.Gun1Number))
 				{
-					return 0;
+					return HashIDs.Gun1Number;
 				}else
 				{
-					if(IsThisGunCanBeUsed(1))
+					if(IsThisGunCanBeUsed(HashIDs.Gun2Number))
 					{
-						return 1;
+						return HashIDs.Gun2Number;
 					}else
 					{
-						if(IsThisGunCanBeUsed(2))
+						if(IsThisGunCanBeUsed(HashIDs.Gun3Number))
 						{
-							return 2;
+							return HashIDs.Gun3Number;
 						}else
 						{
-							return 0;
+							return HashIDs.Gun1Number;
 						}
 					}
 				}
 			default:
-				if(IsThisGunCanBeUsed(0))
+				if(IsThisGunCanBeUsed(HashIDs.Gun1Number))
 				{
-					return 0;
+					return HashIDs.Gun1Number;
 				}else
 				{
-					if(IsThisGunCanBeUsed(1))
+					if(IsThisGunCanBeUsed(HashIDs.Gun2Number))
 					{
-						return 1;
+						return HashIDs.Gun2Number;
 					}else
 					{
-						if(IsThisGunCanBeUsed(2))
+						if(IsThisGunCanBeUsed(HashIDs.Gun3Number))
 						{
-							return 2;
+							return HashIDs.Gun3Number;
 						}else
 						{
-							return 0;
+							return HashIDs.Gun1Number;
 						}
 					}
 				}
 			}
 		}
-			return 0;
+			return HashIDs.Gun1Number;
 	}
 	
 	private void ChangeTheGunByForce()
@@ -329,9 +329,9 @@ public class PlayerControllerNew : MonoBehaviour {
 			int lastGunNumber = currentGunNumber;
 			// Prefers the highest bought gun with a spare cartridge; gun 0 is chosen last even
 			// with no cartridges.
-			if(IsBoughtGuns[2]&&(Catridges[2]>0))
+			if(IsBoughtGuns[HashIDs.Gun3Number]&&(Catridges[HashIDs.Gun3Number]>0))
 			{
-				currentGunNumber = 2;
+				currentGunNumber = HashIDs.Gun3Number;
 				if(CurrentBullets[currentGunNumber]<=0)
 				{
 					// An empty magazine is refilled at selection time, costing one cartridge, e.g.
@@ -346,9 +346,9 @@ public class PlayerControllerNew : MonoBehaviour {
 				AudioSource.PlayClipAtPoint(reloadAudio,transform.position);
 			}else
 			{
-				if(IsBoughtGuns[1]&&(Catridges[1]>0))
+				if(IsBoughtGuns[HashIDs.Gun2Number]&&(Catridges[HashIDs.Gun2Number]>0))
 				{
-					currentGunNumber = 1;
+					currentGunNumber = HashIDs.Gun2Number;
 					if(CurrentBullets[currentGunNumber]<=0)
 					{
 						Catridges[currentGunNumber] -= 1;
@@ -361,9 +361,9 @@ public class PlayerControllerNew : MonoBehaviour {
 					AudioSource.PlayClipAtPoint(reloadAudio,transform.position);
 				}else
 				{
-					currentGunNumber = 0;
+					currentGunNumber = HashIDs.Gun1Number;
 					TotalAvailNumOfBullets = CurrentBullets[currentGunNumber];
-					if(Catridges[0]>0)
+					if(Catridges[HashIDs.Gun1Number]>0)
 					{
 						if(CurrentBullets[currentGunNumber]<=0)
 						{
@@ -519,7 +519,7 @@ public class PlayerControllerNew : MonoBehaviour {
 	{
 		switch(currentGunNumber)
 		{
-		case 0:
+		case HashIDs.Gun1Number:
 			if(GUIButtonNewStyle(gunTexRect,gunTex1))
 			{
 				// The switch happens in Update through ChangeTheGunByForce; this flag stops
@@ -531,7 +531,7 @@ public class PlayerControllerNew : MonoBehaviour {
 				}
 			}
 			break;
-		case 1:
+		case HashIDs.Gun2Number:
 			if(GUIButtonNewStyle(gunTexRect,gunTex2))
 			{
 				if(!IsGunChangedByForce)
@@ -541,7 +541,7 @@ public class PlayerControllerNew : MonoBehaviour {
 				}
 			}
 			break;
-		case 2:
+		case HashIDs.Gun3Number:
 			if(GUIButtonNewStyle(gunTexRect,gunTex3))
 			{
 				if(!IsGunChangedByForce)

@@ -200,20 +200,20 @@ public class PlayerMovementMaster : MonoBehaviour {
 
         // bool.Parse throws unless the stored string reads as true or false, so these keys must be
         // saved before this scene starts.
-        IsBoughtGuns[0] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun1BoughtStr));
+        IsBoughtGuns[HashIDs.Gun1Number] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun1BoughtStr));
 
-        IsBoughtGuns[1] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun2BoughtStr));
+        IsBoughtGuns[HashIDs.Gun2Number] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun2BoughtStr));
         
-        IsBoughtGuns[2] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun3BoughtStr));
+        IsBoughtGuns[HashIDs.Gun3Number] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun3BoughtStr));
      
         // GetInt returns 0 for a missing key, which leaves that gun with no clips or rounds.
-        Catridges[0] = PlayerPrefs.GetInt(HashIDs.Gun1ClipsStr);
-        Catridges[1] = PlayerPrefs.GetInt(HashIDs.Gun2ClipsStr);
-        Catridges[2] = PlayerPrefs.GetInt(HashIDs.Gun3ClipsStr);
+        Catridges[HashIDs.Gun1Number] = PlayerPrefs.GetInt(HashIDs.Gun1ClipsStr);
+        Catridges[HashIDs.Gun2Number] = PlayerPrefs.GetInt(HashIDs.Gun2ClipsStr);
+        Catridges[HashIDs.Gun3Number] = PlayerPrefs.GetInt(HashIDs.Gun3ClipsStr);
 
-        CurrentBullets[0] = PlayerPrefs.GetInt(HashIDs.Gun1LeftBulletsStr);
-        CurrentBullets[1] = PlayerPrefs.GetInt(HashIDs.Gun2LeftBulletsStr);
-        CurrentBullets[2] = PlayerPrefs.GetInt(HashIDs.Gun3LeftBulletsStr);
+        CurrentBullets[HashIDs.Gun1Number] = PlayerPrefs.GetInt(HashIDs.Gun1LeftBulletsStr);
+        CurrentBullets[HashIDs.Gun2Number] = PlayerPrefs.GetInt(HashIDs.Gun2LeftBulletsStr);
+        CurrentBullets[HashIDs.Gun3Number] = PlayerPrefs.GetInt(HashIDs.Gun3LeftBulletsStr);
 
         IsScopePurchased = bool.Parse(PlayerPrefs.GetString(HashIDs.IsScopeBoughtStr));
 

@@ -146,14 +146,14 @@ public class ShoppingScript : MonoBehaviour
 		
 		// bool.Parse throws if the stored string is empty or not "True"/"False", so these keys
 		// must already hold values written by Boolean.ToString.
-		IsBoughtGuns[0] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun1BoughtStr));
-		IsBoughtGuns[1] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun2BoughtStr));
-		IsBoughtGuns[2] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun3BoughtStr));
+		IsBoughtGuns[HashIDs.Gun1Number] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun1BoughtStr));
+		IsBoughtGuns[HashIDs.Gun2Number] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun2BoughtStr));
+		IsBoughtGuns[HashIDs.Gun3Number] = bool.Parse(PlayerPrefs.GetString(HashIDs.IsGun3BoughtStr));
 		
 		
-		gunCatridges[0] = PlayerPrefs.GetInt(HashIDs.Gun1ClipsStr);
-		gunCatridges[1] = PlayerPrefs.GetInt(HashIDs.Gun2ClipsStr);
-		gunCatridges[2] = PlayerPrefs.GetInt(HashIDs.Gun3ClipsStr);
+		gunCatridges[HashIDs.Gun1Number] = PlayerPrefs.GetInt(HashIDs.Gun1ClipsStr);
+		gunCatridges[HashIDs.Gun2Number] = PlayerPrefs.GetInt(HashIDs.Gun2ClipsStr);
+		gunCatridges[HashIDs.Gun3Number] = PlayerPrefs.GetInt(HashIDs.Gun3ClipsStr);
 		
 		FixTheNumberOfCivilians();
 	}//end of Awake
@@ -286,14 +286,14 @@ public class ShoppingScript : MonoBehaviour
 		PlayerPrefs.SetInt(HashIDs.LevelEndScoreStr,this.GameMoney);
 		
 		//Gun Details
-		PlayerPrefs.SetString(HashIDs.IsGun1BoughtStr, this.IsBoughtGuns[0].ToString());
-		PlayerPrefs.SetString(HashIDs.IsGun2BoughtStr, this.IsBoughtGuns[1].ToString());
-		PlayerPrefs.SetString(HashIDs.IsGun3BoughtStr, this.IsBoughtGuns[2].ToString());
+		PlayerPrefs.SetString(HashIDs.IsGun1BoughtStr, this.IsBoughtGuns[HashIDs.Gun1Number].ToString());
+		PlayerPrefs.SetString(HashIDs.IsGun2BoughtStr, this.IsBoughtGuns[HashIDs.Gun2Number].ToString());
+		PlayerPrefs.SetString(HashIDs.IsGun3BoughtStr, this.IsBoughtGuns[HashIDs.Gun3Number].ToString());
 		
 		
-		PlayerPrefs.SetInt(HashIDs.Gun1ClipsStr, this.gunCatridges[0]);
-		PlayerPrefs.SetInt(HashIDs.Gun2ClipsStr, this.gunCatridges[1]);
-		PlayerPrefs.SetInt(HashIDs.Gun3ClipsStr, this.gunCatridges[2]);
+		PlayerPrefs.SetInt(HashIDs.Gun1ClipsStr, this.gunCatridges[HashIDs.Gun1Number]);
+		PlayerPrefs.SetInt(HashIDs.Gun2ClipsStr, this.gunCatridges[HashIDs.Gun2Number]);
+		PlayerPrefs.SetInt(HashIDs.Gun3ClipsStr, this.gunCatridges[HashIDs.Gun3Number]);
 	}
 	
 	

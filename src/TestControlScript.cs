@@ -26,8 +26,8 @@ public class TestControlScript : MonoBehaviour {
         customStyle1.fontSize = 40;
         customStyle1.normal.textColor = Color.white;
         
-        textureRect = new Rect(0.0f, 0.0f, 1920.0f, 1080.0f);
-        firstZombRect = new Rect(0.0f, 0.0f, 1920.0f, 1080.0f);
+        textureRect = new Rect(0.0f, 0.0f, nativeWidth, nativeHeight);
+        firstZombRect = new Rect(0.0f, 0.0f, nativeWidth, nativeHeight);
         secondZombRect = new Rect(1100.0f, 300.0f, 200.0f, 80.0f);
         
         IsFullCycleFinished = false; 	
