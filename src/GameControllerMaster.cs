@@ -75,7 +75,6 @@ public class GameControllerMaster : MonoBehaviour
 	private GameObject localScoreDetective = null;
 	private HighScoreDetectScript localScoreDetectControl;
 
-	//OLD and NEW Added Variables
 
 	public bool IsKeyCollected;
 

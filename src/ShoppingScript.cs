@@ -562,7 +562,6 @@ public class ShoppingScript : MonoBehaviour
 		}
 	}
 	
-	//Iphone Added 
 	 void CheckCurrentResolution()
 	{
 		// Rectangles are rebuilt only when the window size changes; the first call always rebuilds
@@ -576,7 +575,6 @@ public class ShoppingScript : MonoBehaviour
 		}
 	}
 	
-	//-----added new for the style to be cleared on exceptional condition
 	private bool GUIButtonNewStyle(Rect localRect,Texture2D localTex)
 	{
 		// The texture is drawn first and an empty-styled button over it on the same rectangle, so
@@ -584,7 +582,6 @@ public class ShoppingScript : MonoBehaviour
 		GUI.DrawTexture(localRect,localTex,ScaleMode.StretchToFill);
 		return GUI.Button (localRect, string.Empty,string.Empty);
 	}
-	//-----added new end here-----
 	
 	void CalculateVariousRectangles()
 	{

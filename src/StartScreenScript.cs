@@ -153,13 +153,11 @@ public class StartScreenScript : MonoBehaviour
 		return GUI.Button (localRect, string.Empty,string.Empty);
 		return false;
 	}
-	//-----added new for the style to be cleared on exceptional condition
 	private bool GUIButtonNewStyle(Rect localRect,Texture2D localTex)
 	{
 		GUI.DrawTexture(localRect,localTex,ScaleMode.StretchToFill);
 		return GUI.Button (localRect, string.Empty,string.Empty);
 	}
-	//-----added new end here-----
 	
 	
 	void CheckCurrentResolution()

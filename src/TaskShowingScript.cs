@@ -197,7 +197,6 @@ public class TaskShowingScript : MonoBehaviour
 		
 	}//end of corerct rectangle size for pop up
 	
-	//Iphone Added 
 	 void CheckCurrentResolution()
 	{
 		if (currentWidth != Screen.width || currentHeight != Screen.height)

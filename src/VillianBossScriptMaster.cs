@@ -96,7 +96,6 @@ public class VillianBossScriptMaster : MonoBehaviour {
 		return new Vector3(randomDirection.x, 0, randomDirection.y);
 	}
 	
-	//This is the new GenerateStaticVillians
 	private void GenerateStaticVillians()
 	{
 		if(NoOfStaticVilliansGenerated < TotalNumberOfStaticVillians)

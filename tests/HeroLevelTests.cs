@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Scene 15, the hero level (the walking game): one test a job, played through clicks and frames.
+// Scene 15, the hero level (the walking game), played through clicks and frames.
 public class HeroLevelTests
 {
 	// Move pad, fire button and gun button centres, in screen pixels.

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static HeroLevelTests;
 
-// The rules the hero level's jobs rest on.
+// The rules the hero level rests on.
 public class HeroRuleTests
 {
 	// Under 40 from the pad centre zooms the camera out, 40-150 turns only, 150-215 walks, beyond does nothing.

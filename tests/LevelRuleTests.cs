@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static LevelTests;
 
-// The rules the level's jobs rest on.
+// The rules the level rests on.
 public class LevelRuleTests
 {
 	[Theory]

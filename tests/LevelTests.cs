@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The level (scene 9, the aiming game), jobs 16-31, played from the scene table.
+// The level (scene 9, the aiming game), played from the scene table.
 public class LevelTests
 {
 	// A new save's first run, then the level at the given saved level number (and other saved values).
