@@ -151,8 +151,8 @@ public class BulletMovement : MonoBehaviour
 		//Move the bullet
 		distanceFromStart = Vector3.Distance(startPosition, this.transform.position);
 		
-		// For the first 50 units the bullet moves at 10 per second, and slower after that; speed
-		// is not used here.
+		// For the first 50 units the bullet moves 10 times bulletDirection a second, and a tenth
+		// of that after; speed is not used here.
 		if(distanceFromStart < 50.0f)
 		{
 			// Translate is in local space, so bulletDirection is relative to the bullet's own
@@ -206,8 +206,8 @@ public class BulletMovement : MonoBehaviour
 		// forcefull destroying bullet
 		if(distanceFromStart>180.0f) 
 		{
-			// At 1 unit per second past 50 units, getting to 180 takes more than two minutes, so
-			// wall or zombie hits usually end the bullet first.
+			// Past 50 units the bullet moves at a tenth of its first pace, so wall or zombie hits
+			// usually end it first.
 			Destroy( gameObject );
 		}
 		

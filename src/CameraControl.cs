@@ -72,8 +72,8 @@ public class CameraControl : MonoBehaviour
 			// Position the camera in a height till a certain height
 			if(cameraHeight.y > cameraFinalHeight.y)
 			{
-				// Steps of 0.4 from 250 land exactly on 190 after 150 frames; other start heights
-				// can go up to 0.4 below it.
+				// Steps of 0.4 stop at the first height at or below 190, which can be up to 0.4
+				// below it.
 				cameraHeight = cameraHeight - cameraHeightDropVec;
 			}
 		}

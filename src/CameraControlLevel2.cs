@@ -66,8 +66,8 @@ public class CameraControlLevel2 : MonoBehaviour
 			// Position the camera farther apart till a certain height
 			if(cameraHeight.y < cameraMiddleHeight.y)
 			{
-				// From 48, steps of 0.2 reach 60 after 60 frames, and the stop test then hands
-				// over to the drop back to 40.
+				// From 48, steps of 0.2 come within 0.3 of 60 after 59 frames, and the stop test
+				// then hands over to the drop back to 40.
 				cameraHeight = cameraHeight + cameraHeightRiseVec;
 			}
 			// Stop it

@@ -46,8 +46,8 @@ public class CameraControlScriptNew : MonoBehaviour
 	private float tempZ;
 
 	/// <summary>
-	/// Starting camera position. AdjustZoom adds the zoom z offset and the look point's x and y to
-	/// it.
+	/// Starting camera position. AdjustZoom adds the zoom z offset, the look point's x and its y
+	/// less 30 to it.
 	/// </summary>
 	private Vector3 cameraInitialPos = new Vector3 (0f, 40f, -100f);
 	private Vector3 tempCameraZoomPos;
@@ -385,7 +385,7 @@ public class CameraControlScriptNew : MonoBehaviour
 			tempCameraZoomPos = cameraInitialPos + new Vector3 (0f, 0f, tempZ * maxValue);
 		}
 
-		// The camera follows the look point sideways and stays 30 units below it. From the start
+		// The camera follows the look point sideways and stays 10 units above it. From the start
 		// look point (0,40,0), the target is (0,50,-100) before zoom.
 		tempCameraFinalZoomPos = tempCameraZoomPos + new Vector3 (cameraLookOut.x, cameraLookOut.y - 30, 0f);
 
@@ -489,8 +489,8 @@ public class CameraControlScriptNew : MonoBehaviour
 	}
 
 	/// <summary>
-	/// While the player can fire, the counter stays at 0. After that, the kick runs until the
-	/// counter reaches 11, which drifts the look point by about 0.55 left and up per burst.
+	/// While the player can fire, the counter starts again each frame and the look point kicks 0.05
+	/// left and up; after that the kick runs on until the counter reaches 11, ten frames more.
 	/// </summary>
 	void AdjustForRecoil ()
 	{

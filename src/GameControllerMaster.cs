@@ -545,7 +545,7 @@ public class GameControllerMaster : MonoBehaviour
 		}
 
 		// Order matters. The kill check feeds IsLevelTask1Done, and that feeds
-		// CheckAllTheTasksAreDone. The two Check methods reset counters that the DoTheLastFew
+		// CheckAllTheTasksAreDone. The three Check methods reset counters that the DoTheLastFew
 		// methods then advance. Reordering them delays each outcome by a frame.
 		IsAllStaticVilliansKilled = CheckWhetherStaticVilliansKilled();
 

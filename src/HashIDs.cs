@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shared Animator parameter hashes plus scene and PlayerPrefs keys. They are static so other
-/// scripts can read them without a reference.
+/// Shared Animator parameter hashes plus scene and PlayerPrefs keys. The scene numbers and keys
+/// are static so other scripts can read them without a reference.
 /// </summary>
 public class HashIDs : MonoBehaviour {
 	
@@ -38,12 +38,12 @@ public class HashIDs : MonoBehaviour {
 	public	static int	ControlsScreenNumber=10;
 	public	static int	TitleScreenNumber=11;
 	
+	public	static int	FirstLevelSceneNumber=9;
+	
 	/// <summary>
 	/// Each key string below names one saved value. Renaming a string orphans whatever players
 	/// already saved under the old name.
 	/// </summary>
-	public	static int	FirstLevelSceneNumber=9;
-	
 	public	static string	CurrentTrackLevelStr="CurrentTrackLevel";
 	public	static string	LevelEndScoreStr="LevelEndScore";
 	public	static string	TotalZombiesKilledStr="ZombiesKilled";

@@ -311,7 +311,7 @@ public class PlayerControllerNew : MonoBehaviour {
 	{
 		if(IsGunChangedByForce)
 		{
-			// Writing back CurrentBullets keeps the old gun's rounds when switching away.
+			// The old gun's rounds stay in CurrentBullets; the new gun's rounds are read from it.
 			currentGunNumber = FindFreeGunNumber(currentGunNumber);
 			TotalAvailNumOfBullets = CurrentBullets [ currentGunNumber] ;
 			// Resets zoom to 1 on every gun change.

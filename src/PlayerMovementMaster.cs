@@ -1059,9 +1059,9 @@ public class PlayerMovementMaster : MonoBehaviour {
                     else
                     {
                         // The press's offset from the pad center, divided by scalinFactor, becomes
-                        // a world offset from the hero on x and z. For example, a press 180 units
-                        // right of and 60 units above the center puts the destination 3.6 right
-                        // and 1.2 ahead in world z.
+                        // a world offset from the hero on x and z. For example, a press 90 units
+                        // right of and 30 units above the center puts the destination 1.8 right
+                        // and 0.6 ahead in world z.
                         xDistance = MouseTouchButton.x - centerReferencePoint.x;
                         zDistance = MouseTouchButton.y - centerReferencePoint.y;
                         var differIncr = new Vector3(xDistance / scalinFactor, 0.0f, zDistance / scalinFactor);
@@ -1259,7 +1259,7 @@ public class PlayerMovementMaster : MonoBehaviour {
     /// <summary>
     /// Rebuilds one 2.5 x 6 x 2.5 box around each object tagged AnimCivilian on every call, so
     /// moving civilians are tracked. The hero cannot come within 1.25 units of a civilian's center
-    /// on x or z. A box blocks only when the civilian's y lies within 3 of the hero's y of 0.
+    /// on x and z at once. A box blocks only when the civilian's y lies within 3 of the hero's y of 0.
     /// </summary>
     private void FindOutTheActiveCivilians()
     {

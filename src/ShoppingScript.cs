@@ -384,7 +384,7 @@ public class ShoppingScript : MonoBehaviour
 			
 			Application.LoadLevel(HashIDs.MapLevelSceneNumber);
 		}
-		//Depending upon the shopping shoppingScreenIndex
+		//Depending upon the shopping screen index
 		
 		if(shoppingScreenIndex <= 2)
 		{
@@ -437,8 +437,6 @@ public class ShoppingScript : MonoBehaviour
 					
 					if(GameMoney >= gunCosts[shoppingScreenIndex])
 					{
-						// Guards against a double charge if the button reports a click after the
-						// gun was marked bought.
 						if(IsBoughtGuns[shoppingScreenIndex] == false)
 						{
 							IsBoughtGuns[shoppingScreenIndex] = true;
@@ -455,11 +453,11 @@ public class ShoppingScript : MonoBehaviour
 					
 				}//BUY button pressed
 			}//show buy gun pressed
-		}//shopping shoppingScreenIndex <=2
+		}//shopping screen index <=2
 		
 		
 		
-		//At the end, this painting is done--Might be updated within shopping shoppingScreenIndex calculations also
+		//At the end, this painting is done--Might be updated within shopping screen index calculations also
 		GUI.Box(gameMoneyRect, GameMoney.ToString(),customTextStyle);
 		
 	}//end of drawLeft and Right Buttons

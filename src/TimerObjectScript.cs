@@ -59,8 +59,8 @@ public class TimerObjectScript : MonoBehaviour {
 			IsTheTimerObjectCanStart = true;	//The timer object can Start now (basically the game has been started)
 		}
 		
-		// The check is a strict "< 0", so expiry is flagged one frame after the display reaches
-		// 00:00. It is raised again on every later frame and is never cleared here.
+		// The check is a strict "< 0", so expiry is flagged about a second after the display
+		// first shows 00:00. It is raised again on every later frame and is never cleared here.
 		if( guiTime < 0  && localGameControllerMaster.IsTimerPresentForThisLevel ){
 			IsTimerUp = true;
 			localGameControllerMaster.IsTimeLimitExpired = true;	//message to gameController that timer is up

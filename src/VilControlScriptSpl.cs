@@ -190,7 +190,8 @@ public class VilControlScriptSpl : MonoBehaviour {
 			// been destroyed.
 			if( SingleBullet == null ){
 				SingleBullet = (GameObject)Instantiate(oneVilBullet, transform.position + new Vector3(0, 3, 0), transform.rotation);
-				// The direction is a fixed world +Z, not a direction toward the player.
+				// Direction is +Z in the bullet's local space; it aims only because the bullet spawns
+				// with this enemy's rotation, which faces the player.
 				SingleBullet.GetComponent<VillBulletMovement>().bulletDirection = new Vector3(0, 0, 1);
 				AudioSource.PlayClipAtPoint(vilThrowAudio, transform.position);
 				NoOfBulletsFired ++;

@@ -984,7 +984,7 @@ public class VilControllerScript : MonoBehaviour {
 		{
 			if(Health<=0)
 			{
-				// Clamped at 0 so that Update's Health <= 0 check fires.
+				// Clamped at 0.
 				Health=0;
 				
 				Instantiate(villianDieExplosion, transform.position+particlesOffset, transform.rotation);
@@ -1089,8 +1089,8 @@ public class VilControllerScript : MonoBehaviour {
 		{
 			hurtExplosionCounter++;
 			
-			// Each effect instance is cleared 20 frames after the hit that started it. A new hit
-			// restarts the count.
+			// Each flag is cleared 20 frames after the hit that set it. A new hit restarts the
+			// count. ReduceHealth keeps no effect instance here, so the fields stay empty.
 			if(hurtExplosionCounter%20==0)
 			{
 				if(villianHurtExplosionInstance!=null)

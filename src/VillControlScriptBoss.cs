@@ -75,8 +75,7 @@ public class VillControlScriptBoss : MonoBehaviour {
 			localGameControllerMaster = localgameControllerObject.GetComponent<GameControllerMaster>();
 		}
 		attackFrameCounter = 0;
-		// Health starts at 100 on the next line, so with 10 damage per hit the boss survives ten
-		// hits.
+		// Health starts at 100 two lines down, so two bullet hits of 50 bring the boss down.
 		TotalNumberOfBullets = 1;
 		Health = 100;
 		currentState = vilBossState.Idle;
