@@ -86,8 +86,8 @@ public class VillianBossScriptMasterSpl : MonoBehaviour {
 	private Vector3 GetAVecInCircularDistance(Vector3 centerPoint, float distance)
 	{
 		Vector2 startingPoint = new Vector2(centerPoint.x, centerPoint.z);
-		Vector2 randomDirection = Random.insideUnitCircle * distance+startingPoint;
-		return new Vector3(randomDirection.x, 0, randomDirection.y);
+		Vector2 randomPoint = Random.insideUnitCircle * distance+startingPoint;
+		return new Vector3(randomPoint.x, 0, randomPoint.y);
 	}
 	
 	private void GenerateStaticVillians()
